@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class YouleAttack : MonoBehaviour {
+	
+	public GameEffectController mYouleAttackEffect;
+	
+	void OnTriggerEnter(Collider other)
+    {
+		if(GamePlayer.SharedInstance.mIsYouleAttack)
+		{
+		    if(other.gameObject!=null)
+		    {
+			    Obstacle _temp = GamePlayer.SharedInstance.mInCameraNearestObstacle;
+			
+			    // Only the nearest obstacle's box collider counts as a hit.
+			    if(_temp != null && other == _temp.mBoxCollider)
+			    {
+				    if(mYouleAttackEffect != null)
+				    {
+				       mYouleAttackEffect.play();
+				    }
+				    _temp.onAttacked();
+			    }
+		    }
+		    // Cleared on any trigger entry, hit or miss, so each attack resolves against one
+		    // collider.
+		    GamePlayer.SharedInstance.mIsYouleAttack = false;
+		}
+	}
+}
