@@ -1,0 +1,100 @@
+// The start: does the engine's part. Loads SplashScene, steps frames and reads typed lines:
+//   send <object> <method> [arg]   a tap on a handler
+//   key <KeyCode>                  a key (Escape is Android's Back)
+//   wait <seconds>                 runs the game for that long
+//   screen                         prints the active objects with their labels' text and sprites' names
+//   quit
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Program
+{
+	public const float FrameTime = 1f / 30f;
+
+	public static int Main(string[] args)
+	{
+		Console.OutputEncoding = Encoding.UTF8;
+		Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "persistent");
+		Start();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (!Command(line, Console.Out)) break;
+		}
+		return 0;
+	}
+
+	/// <summary>Registers the scene table and loads the first scene.</summary>
+	public static void Start()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Application.LoadLevel("SplashScene");
+		Engine.Step(FrameTime);
+	}
+
+	/// <summary>Carries out one typed line; false on quit.</summary>
+	public static bool Command(string line, TextWriter output)
+	{
+		string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		try
+		{
+			switch (words[0])
+			{
+				case "quit":
+					return false;
+				case "wait":
+					Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), FrameTime);
+					break;
+				case "key":
+					Input.PressKey(Enum.Parse<KeyCode>(words[1]));
+					Engine.Step(FrameTime);
+					break;
+				case "send":
+					GameObject go = GameObject.Find(words[1]);
+					if (go == null) { output.WriteLine("no active object " + words[1]); break; }
+					go.SendMessage(words[2], words.Length > 3 ? words[3] : null, SendMessageOptions.DontRequireReceiver);
+					Engine.Step(FrameTime);
+					break;
+				case "screen":
+					output.Write(Screen());
+					break;
+				default:
+					output.WriteLine("unknown command " + words[0]);
+					break;
+			}
+		}
+		catch (Exception e)
+		{
+			output.WriteLine("exception: " + e);
+		}
+		return !Application.isQuitting;
+	}
+
+	/// <summary>The active objects as text, with their labels' text and sprites' names.</summary>
+	public static string Screen()
+	{
+		StringBuilder sb = new StringBuilder("== " + Application.loadedLevelName + "\n");
+		foreach (GameObject root in Engine.Roots())
+			Print(root.transform, 0, sb);
+		return sb.ToString();
+	}
+
+	static void Print(Transform t, int depth, StringBuilder sb)
+	{
+		if (!t.gameObject.activeSelf) return;
+		sb.Append(' ', depth * 2).Append(t.gameObject.name);
+		foreach (Component c in t.gameObject.GetComponents<Component>())
+		{
+			if (c is UILabel l && l.enabled) sb.Append(" \"").Append(l.text).Append('"');
+			else if (c is UIFilledSprite f && f.enabled) sb.Append(" [").Append(f.spriteName).Append(' ').Append((int)Math.Round(f.fillAmount * 100)).Append("%]");
+			else if (c is UISprite s && s.enabled) sb.Append(" [").Append(s.spriteName).Append(']');
+		}
+		sb.Append('\n');
+		foreach (Transform c in t) Print(c, depth + 1, sb);
+	}
+}

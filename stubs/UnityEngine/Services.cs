@@ -1,0 +1,224 @@
+// Stand-in for the engine (Unity): time, input, prefs, application, resources, logging and the
+// few scene components the scripts name (camera, collider, animation), called members only.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static float time { get; internal set; }
+		public static float timeScale = 1f;
+		public static float realtimeSinceStartup { get; internal set; }
+		public static int frameCount { get; internal set; }
+	}
+
+	public enum KeyCode { None, Escape, Menu, Home, Return, Space, Backspace }
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public struct Touch
+	{
+		public Vector2 position;
+		public TouchPhase phase;
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>();
+		/// <summary>Presses a key for the next frame (the host's 'key' line).</summary>
+		public static void PressKey(KeyCode k) { sDown.Add(k); }
+		internal static void EndFrame() { sDown.Clear(); }
+		internal static void Clear() { sDown.Clear(); }
+		public static bool GetKeyDown(KeyCode k) { return sDown.Contains(k); }
+		public static bool GetKeyUp(KeyCode k) { return false; }
+		public static bool GetKey(KeyCode k) { return sDown.Contains(k); }
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int i) { return new Touch(); }
+		public static float GetAxis(string axis) { return 0f; }
+		public static bool GetMouseButtonDown(int b) { return false; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+	}
+
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, string> sValues;
+		static string sLoadedFrom;
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		static Dictionary<string, string> Values
+		{
+			get
+			{
+				if (sValues == null || sLoadedFrom != FilePath)
+				{
+					sLoadedFrom = FilePath;
+					sValues = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+				}
+				return sValues;
+			}
+		}
+		static void Set(string key, string value) { Values[key] = value; Save(); }
+		public static void SetString(string key, string value) { Set(key, "s" + value); }
+		public static void SetInt(string key, int value) { Set(key, "i" + value); }
+		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string def) { return Values.TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : def; }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int def) { return Values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : def; }
+		public static float GetFloat(string key, float def = 0f) { return Values.TryGetValue(key, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : def; }
+		public static bool HasKey(string key) { return Values.ContainsKey(key); }
+		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+		public static void DeleteAll() { Values.Clear(); Save(); }
+		public static void Save()
+		{
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+		}
+	}
+
+	public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+
+	public static class Application
+	{
+		static string sDataPath;
+		/// <summary>The folder for the game's files; the host or a test sets it.</summary>
+		public static string persistentDataPath
+		{
+			get { return sDataPath ?? (sDataPath = Path.Combine(Path.GetTempPath(), "game-data")); }
+			set { sDataPath = value; }
+		}
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isQuitting { get; private set; }
+		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
+		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevelAsync(name); }
+		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+	}
+
+	public static class Screen
+	{
+		public static int width = 800;
+		public static int height = 480;
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+
+	public class TextAsset : Object
+	{
+		public string text { get; internal set; }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+	}
+	public class Texture : Object { public int width, height; }
+	public class Texture2D : Texture { }
+	public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
+	public class AudioClip : Object { }
+
+	public static class Resources
+	{
+		/// <summary>The folder that holds the game's resources: Resources beside the program.</summary>
+		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type type)
+		{
+			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
+			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+			if (file != null && (type == typeof(TextAsset) || type == typeof(Object)))
+				return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+			if (type == typeof(TextAsset)) return null;
+			// Missing art and prefabs are blank placeholders.
+			if (typeof(Texture2D).IsAssignableFrom(type) || type == typeof(Texture)) return new Texture2D { name = Path.GetFileName(path) };
+			if (type == typeof(AudioClip)) return new AudioClip { name = Path.GetFileName(path) };
+			if (type == typeof(Material)) return new Material { name = Path.GetFileName(path) };
+			Engine.sMakingAssets++;
+			try
+			{
+				GameObject go = new GameObject(Path.GetFileName(path), true) { mIsPlaceholder = true };
+				if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform)) return go.GetComponent(type);
+				return go;
+			}
+			finally { Engine.sMakingAssets--; }
+		}
+		public static void UnloadUnusedAssets() { }
+	}
+
+	public class Camera : Behaviour
+	{
+		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
+		public float fieldOfView = 60f;
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
+	}
+	public class Collider : Component { public bool enabled = true; public bool isTrigger; }
+	public class BoxCollider : Collider { }
+	public class Renderer : Component { public bool enabled = true; public Material material = new Material(); }
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+	}
+	public struct RaycastHit
+	{
+		public Transform transform;
+		public Collider collider;
+		public Vector3 point;
+	}
+	public static class Physics
+	{
+		// No physics scene: a ray hits nothing.
+		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
+	}
+
+	public enum PlayMode { StopSameLayer, StopAll }
+	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public class AnimationState
+	{
+		public string name;
+		public float length = 1f;
+		public float speed = 1f;
+		public float time;
+		public WrapMode wrapMode;
+	}
+	public class Animation : Behaviour
+	{
+		readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
+		public string mPlaying;
+		public AnimationState this[string clip]
+		{
+			get { if (!mStates.TryGetValue(clip, out AnimationState s)) mStates[clip] = s = new AnimationState { name = clip }; return s; }
+		}
+		public bool Play(string clip) { mPlaying = clip; return true; }
+		public bool Play(string clip, PlayMode mode) { return Play(clip); }
+		public void CrossFade(string clip) { Play(clip); }
+		public void CrossFade(string clip, float fade) { Play(clip); }
+		public void CrossFade(string clip, float fade, PlayMode mode) { Play(clip); }
+		public void Stop() { mPlaying = null; }
+		public bool IsPlaying(string clip) { return mPlaying == clip; }
+	}
+
+	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public static class iPhoneUtils
+	{
+		/// <summary>The movies asked for, in order; there is no video device, so each is logged.</summary>
+		public static readonly List<string> PlayedMovies = new List<string>();
+		public static void PlayMovie(string path, Color bgColor, iPhoneMovieControlMode controlMode, iPhoneMovieScalingMode scalingMode)
+		{
+			PlayedMovies.Add(path);
+			Debug.Log("PlayMovie " + path);
+		}
+	}
+}
