@@ -31,6 +31,7 @@ public static class Program
 	public static void Start()
 	{
 		Engine.Reset();
+		GameServer.Start(MHConstant.mSERVER_URL);
 		Scenes.Register();
 		Application.LoadLevel("SplashScene");
 		Engine.Step(FrameTime);

@@ -1,5 +1,6 @@
 // Stand-in for the engine (Unity): WWW, a real HTTP request run in the background.
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -16,15 +17,17 @@ namespace UnityEngine
 		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url) : this(url, null) { }
-		public WWW(string url, byte[] postData)
+		public WWW(string url, byte[] postData) : this(url, postData, null) { }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
 			mTask = Task.Run(async () =>
 			{
 				try
 				{
-					HttpResponseMessage r = postData == null ? await sClient.GetAsync(url)
-						: await sClient.PostAsync(url, new ByteArrayContent(postData));
+					ByteArrayContent content = postData == null ? null : new ByteArrayContent(postData);
+					if (headers != null) foreach (var h in headers) content.Headers.Add(h.Key, h.Value);
+					HttpResponseMessage r = content == null ? await sClient.GetAsync(url) : await sClient.PostAsync(url, content);
 					bytes = await r.Content.ReadAsByteArrayAsync();
 					if (!r.IsSuccessStatusCode) error = ((int)r.StatusCode) + " " + r.ReasonPhrase;
 				}
