@@ -12,6 +12,7 @@ public static class Scenes
 		Engine.Scenes["MovieScene"] = () => Engine.CreateSceneObject("MHMoviePlayer", typeof(MHMoviePlayer));
 		Engine.Scenes["LoginScene"] = LoginScene;
 		Engine.Scenes["MainScene"] = MainScene;
+		Engine.ListSizes["MHUISignView.mSignItems"] = 7;	// the server's sign-in board has 7 days
 	}
 
 	static void LoginScene()
