@@ -78,7 +78,7 @@ public class MHUILoginView : MHGameObject
             mSwfChooseLoad = MHWidget.addChild<MHUISwfLoad>(ChooseButton);
             mSwfChooseLoad.name = "SwfChooseLoad";
             mSwfChooseLoad.transform.localPosition = new Vector3(-30.0f, 22.0f, -5.0f);
-            mSwfChooseLoad.loadBtnDalnonor();
+            mSwfChooseLoad.loadBtnMoxian();
         }
         if (mSwfActivityLoad == null)
         {
@@ -702,7 +702,7 @@ public class MHUILoginView : MHGameObject
 	{
 		MHUIManager.mSharedInstance.showLoginView(false);
 		MHUIManager.mSharedInstance.showEggFrenzyView(true);
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openActivityView()
@@ -710,7 +710,7 @@ public class MHUILoginView : MHGameObject
 		MHUIManager.mSharedInstance.showLoginView(false);
 		MHUIManager.mSharedInstance.showActivityView(true);
  		MHUIManager.mSharedInstance.mActivityView.showTurnoverActivity();
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openTaskView()
@@ -730,7 +730,7 @@ public class MHUILoginView : MHGameObject
 		{
 			MHUIManager.mSharedInstance.mTaskView.ShowDayTaskView();
 		}
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openShopView()
@@ -740,7 +740,7 @@ public class MHUILoginView : MHGameObject
 		// The shop starts on its gold page. Both calls run on every open.
 		MHUIManager.mSharedInstance.mShopView.showGoldView();
 		MHUIManager.mSharedInstance.mShopView.InitShowGold();
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openRankListView()
@@ -749,7 +749,7 @@ public class MHUILoginView : MHGameObject
 		MHUIManager.mSharedInstance.showRankListView(true);
 		
 		MHUIManager.mSharedInstance.mRankListView.initView();
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openNightSkyKitView()
@@ -757,20 +757,20 @@ public class MHUILoginView : MHGameObject
 		MHUIManager.mSharedInstance.showLoginView(false);
 		MHUIManager.mSharedInstance.showNightSkyKitView(true);
 		MHUIManager.mSharedInstance.mNightSkyKitView.init();
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openLuckTurnTableView()
 	{
 		MHUIManager.mSharedInstance.showLoginView(false);
 		MHUIManager.mSharedInstance.showLuckTurnTableView(true);
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 	
 	public void openRunPartyView()
 	{
 		MHUIManager.mSharedInstance.showLoginView(false);
 		MHUIManager.mSharedInstance.showRunPartyView(true);
-		MHUIManager.mSharedInstance.showCutscenesView(false);
+		MHUIManager.mSharedInstance.showCutscenesView(false, null, string.Empty);
 	}
 }

@@ -12,8 +12,8 @@ public class MHUIStorePropItem : MHGameObject
     public UILabel mPropContentLab;     //显示道具内容
     public UILabel mPropPriceLab;       //显示道具价格
     
-    public UIInfo.PropStoreNode mPropStoreNode = null;      //商城道具节点
-    private UIInfo.PlayerInfoStoreProp mPlayerInfoStoreProp = null;     //玩家商城道具节点
+    public UIInfo.PropStoreNode mPropStoreNode;      //商城道具节点
+    private UIInfo.PlayerInfoStoreProp mPlayerInfoStoreProp;     //玩家商城道具节点
     private UILabel mTipsLab = null;                 //显示提示信息（版本未开启）
     private string mOrder = string.Empty;           //360订单生成的txt
     

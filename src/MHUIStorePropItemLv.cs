@@ -16,8 +16,8 @@ public class MHUIStorePropItemLv : MHGameObject {
     public UISprite mArrowSp;       //显示升级箭头
     public UISprite mGoldIcon;       //显示金币图标
     
-    public UIInfo.PropStoreNode mPropStoreNode = null;      //显示道具商店节点
-    private UIInfo.PlayerInfoStoreProp mPlayerInfoStoreProp = null;     //显示玩家道具节点
+    public UIInfo.PropStoreNode mPropStoreNode;      //显示道具商店节点
+    private UIInfo.PlayerInfoStoreProp mPlayerInfoStoreProp;     //显示玩家道具节点
     
     private List<UISprite> mSpList = new List<UISprite>();
     private UILabel mTipsLab = null;                 //显示提示信息（版本未开启）

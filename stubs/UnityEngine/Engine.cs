@@ -31,6 +31,7 @@ namespace UnityEngine
 		/// <summary>Empties the world: every object, coroutine and timer, and the clock.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in AllObjects().ToList()) { go.mDestroyed = true; foreach (Component c in go.mComponents) c.mDestroyed = true; }
 			sRoots.Clear(); sCoroutines.Clear(); sInvokes.Clear(); sToDestroy.Clear();
 			sPendingLevel = null; sPendingAsync = null; LoadedLevel = null;
 			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0; Time.realtimeSinceStartup = 0;

@@ -100,8 +100,9 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 800;
-		public static int height = 480;
+		// A portrait phone, as the game is played.
+		public static int width = 480;
+		public static int height = 800;
 	}
 
 	public static class Debug
@@ -111,7 +112,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 
 	public class TextAsset : Object
