@@ -13,10 +13,10 @@ public class MHWidget : MonoBehaviour
 		return obj.AddComponent<T>();
 	}
 
-	// 从 Resources 加载预设并实例化
+	// 加载预设（经资源缓存）并实例化
 	public static GameObject Instantiate(string _path)
 	{
-		return Instantiate(Resources.Load(_path)) as GameObject;
+		return Instantiate(MHResourceCache.getInstance.load(_path)) as GameObject;
 	}
 
 	// 把实例挂到父物体下，保留它自己的局部位置
