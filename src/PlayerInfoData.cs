@@ -46,10 +46,9 @@ public class PlayerInfoData {
 			mPlayerInfoNode = new UIInfo.PlayerInfoNode (UIDataControl.getInstance.mPlayerInfoTable);
 		} else {
 			Hashtable playerInfoHT = MHTool.jsonDecode (loaclPlayerInfoStr) as Hashtable;
-			// Both keys must be present: the indexer returns null for a missing key, and ToString
-			// on that null throws before any fallback runs.
-			string dataStr = playerInfoHT ["data"].ToString ();
-			string hashStr = playerInfoHT ["hash"].ToString ();
+			// A file that isn't JSON or lacks "data" falls back to the defaults below.
+			string dataStr = playerInfoHT == null || playerInfoHT ["data"] == null ? null : playerInfoHT ["data"].ToString ();
+			string hashStr = dataStr == null ? null : Convert.ToString (playerInfoHT ["hash"]);
 			if (dataStr == null) {
 				MHDebug.LogError ("作弊小人，严惩不贷，清空数据！！");
 				mPlayerInfoNode = new UIInfo.PlayerInfoNode (UIDataControl.getInstance.mPlayerInfoTable);
