@@ -15,7 +15,7 @@ public class MHConstant
 	public static string mEFFECT_PREFAB_PATH = "Prefabs/Effect/";
 	public static string mWINGS_PREFAB_PATH = "Prefabs/Wings/";
 	public static string mWEAPON_SHOW_PREFAB_PATH = "Prefabs/WeaponShow/";
-	public static string mUI_ATLAS_PREFAB_PATH = "Atlas/";
+	public static string mUI_ATLAS_PREFAB_PATH = "UI_Atlas_Prefabs/";
 	// 友盟统计
 	public static string mUMENG_APP_KEY = "mhrunner";
 	// 渠道号，启动时从 Android 端读取

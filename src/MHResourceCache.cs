@@ -36,4 +36,8 @@ public class MHResourceCache
 	public UnityEngine.Object objects(string _path) {
 		return loadCached(_path, typeof(GameObject));
 	}
+	// 图集名（不含路径）
+	public UIAtlas atlas(string _name) {
+		return loadCached(MHConstant.mUI_ATLAS_PREFAB_PATH + _name, typeof(UIAtlas)) as UIAtlas;
+	}
 }
