@@ -3,7 +3,7 @@ using com.unity3d.player;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A run from the lobby's play button: the HUD, pause, death and revive, wing skills; and the tasks it feeds.</summary>
+/// <summary>A run from the lobby's play button: the HUD, pause, death and a paid revive, wing skills, the first run's tutorial; a confirmed 360 order.</summary>
 public class RunTests : GameTest
 {
 	MHUIManager mUI;
@@ -121,5 +121,21 @@ public class RunTests : GameTest
 		Assert.Equal(7, PlayerPrefs.GetInt("bll_tutorial_index", -1));
 		Assert.True(GameController.SharedInstance.IsPaused);
 		Assert.True(mUI.mTutorialView.mTutorial_1.mStep1.activeInHierarchy);
+	}
+
+	[Fact]
+	public void AConfirmed360OrderGrantsWhatItBought()
+	{
+		BuildScene(12);
+		UIInfo.PlayerInfoNode before = PlayerInfoData.getInstance.mPlayerInfoNode;
+		int gold = int.Parse(before.gold), draws = int.Parse(before.luckDrawCount);
+		// 3003: 7000 gold and one draw
+		mUI.m360OrderTable["bill1"] = "3003";
+		mUI.mOrder = "bill1";
+		mUI.receiveFromCheck360Order(new com.cysato.game.balala3d.protoc.ResponseBillStatus { status = "1" });
+		PlayerInfoData.getInstance.readPlayerInfo();
+		Assert.Equal(gold + 7000, int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gold));
+		Assert.Equal(draws + 1, int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.luckDrawCount));
+		Assert.Equal("{}", PlayerPrefs.GetString("360_order", string.Empty));
 	}
 }
