@@ -12,7 +12,25 @@ public static class Scenes
 		Engine.Scenes["MovieScene"] = () => Engine.CreateSceneObject("MHMoviePlayer", typeof(MHMoviePlayer));
 		Engine.Scenes["LoginScene"] = LoginScene;
 		Engine.Scenes["MainScene"] = MainScene;
+		// The lists the screens index, as many entries as the data tables and the server give them.
 		Engine.ListSizes["MHUISignView.mSignItems"] = 7;	// the server's sign-in board has 7 days
+		Engine.ListSizes["MHUIUsePropView.mPropList"] = 3;
+		Engine.ListSizes["MHUIPauseGameView.mTaskList"] = 3;
+		Engine.ListSizes["MHUIInGameView.mSkillItems"] = 3;
+		Engine.ListSizes["MHUILoginView.mBtnAni"] = 5;
+		Engine.ListSizes["MHUIChooseView.mCheckBoxList"] = 5;	// the five characters
+		Engine.ListSizes["MHUINightSkyKitChangeIcon.mList"] = 5;
+		Engine.ListSizes["MHUIIntensifyView.mCheckboxList"] = 5;	// the weapon's five levels
+		Engine.ListSizes["MHUIIntensifyView.mLabelList"] = 5;
+		Engine.ListSizes["MHUIIntensifyView.mStars"] = 5;
+		Engine.ListSizes["MHUIIntensifyView.mSkillItems"] = 5;
+		Engine.ListSizes["MHUIShopView.mGoldItems"] = 6;	// GoldStore's rows
+		Engine.ListSizes["MHUIBuyGoldDialog.mItems"] = 2;
+		Engine.ListSizes["MHUINightSkyKitView.mSkillList"] = 3;	// the most effects a wing has
+		Engine.ListSizes["MHUILuckdrawDialog.mLuckdrawRewardItem"] = 6;	// six draws
+		Engine.ListSizes["MHUIRunPartyView.mItems"] = 5;	// json_run_party's rows
+		Engine.ListSizes["MHUIScoreTaskView.mScoreTaskItems"] = 3;
+		Engine.ListSizes["MHUIScoreTaskView.mScoreAwardItems"] = 3;
 	}
 
 	static void LoginScene()
@@ -24,8 +42,19 @@ public static class Scenes
 		view.mProgressSp.fillAmount = 0f;
 	}
 
+	/// <summary>The UI root with MHUIManager and its views, the lobby the only one shown; the game's objects.</summary>
 	static void MainScene()
 	{
-		Engine.CreateSceneObject("UI Root");
+		Engine.CreateSceneObject("TimerController", typeof(TimerController));
+		Engine.CreateSceneObject("RotateLoadingControl", typeof(RotateLoadingControl));
+		GameObject root = Engine.CreateSceneObject("UI Root", typeof(MHUIManager));
+		MHUIManager ui = root.GetComponent<MHUIManager>();
+		foreach (Transform child in root.transform)
+			child.gameObject.SetActive(child == ui.mLoginView.transform || child == ui.mUICamera.transform);
+		Engine.CreateSceneObject("GameController", typeof(GameController));
+		Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer));
+		Engine.CreateSceneObject("UIManagerOz", typeof(UIManagerOz));
+		Engine.CreateSceneObject("AudioManager", typeof(AudioManager));
+		Engine.CreateSceneObject("GameCamera", typeof(GameCamera));
 	}
 }

@@ -75,7 +75,8 @@ public class GameServer
 				MemoryStream body = new MemoryStream();
 				ctx.Request.InputStream.CopyTo(body);
 				byte[] reply;
-				lock (this) reply = Handle(int.Parse(ctx.Request.Headers["Command-Id"]), Serializer.Deserialize<RequestCommand>(new MemoryStream(body.ToArray())));
+				if (ctx.Request.HttpMethod == "GET") reply = System.Text.Encoding.UTF8.GetBytes("<html><body></body></html>");	// the notice board's page
+				else lock (this) reply = Handle(int.Parse(ctx.Request.Headers["Command-Id"]), Serializer.Deserialize<RequestCommand>(new MemoryStream(body.ToArray())));
 				ctx.Response.OutputStream.Write(reply, 0, reply.Length);
 			}
 			catch (Exception e)

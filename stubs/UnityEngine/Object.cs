@@ -108,7 +108,7 @@ namespace UnityEngine
 		[Obsolete] public void SetActiveRecursively(bool value) { SetActive(value); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type type) { return Engine.AddComponent(this, type, true); }
+		public Component AddComponent(Type type) { return Engine.AddComponent(this, type, false); }
 		public Component AddComponent(string typeName) { Type t = Engine.FindType(typeName); return t == null ? null : AddComponent(t); }
 
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
