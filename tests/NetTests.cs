@@ -1,47 +1,11 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using com.cysato.game.balala3d.protoc;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The game's requests to the server stand-in, started on a free port with a clock of the test's own.</summary>
-public class NetTests : GameTest
+public class NetTests : LobbyTest
 {
-	readonly string mDefaultUrl = MHConstant.mSERVER_URL;
-	GameServer mServer;
-	DateTime mNow = new DateTime(2026, 3, 2, 9, 0, 0);
-
-	public NetTests()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		MHConstant.mSERVER_URL = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
-		l.Stop();
-	}
-
-	void StartServer()
-	{
-		mServer = GameServer.Start(MHConstant.mSERVER_URL);
-		mServer.mClock = () => mNow;
-	}
-
-	/// <summary>Steps frames until the reply has come (the request runs in the background).</summary>
-	static void WaitFor(Func<bool> done)
-	{
-		for (int i = 0; i < 1000 && !done(); i++) { Engine.Step(Program.FrameTime); Thread.Sleep(10); }
-		Assert.True(done());
-	}
-
-	/// <summary>MainScene logs in from MHUIManager.Start.</summary>
-	void LoadMainScene()
-	{
-		StartServer();
-		Application.LoadLevel("MainScene");
-		WaitFor(() => GameController.SharedInstance.mHeader != null);
-	}
-
 	Header Login()
 	{
 		GameController.SharedInstance.mHeader = null;
@@ -88,12 +52,5 @@ public class NetTests : GameTest
 		view.sendEvent();
 		WaitFor(() => PlayerPrefs.GetString("only_user_id", string.Empty) != string.Empty);
 		Assert.False(view.gameObject.activeSelf);
-	}
-
-	public override void Dispose()
-	{
-		if (mServer != null) mServer.Stop();
-		MHConstant.mSERVER_URL = mDefaultUrl;
-		base.Dispose();
 	}
 }
