@@ -85,4 +85,68 @@ public class ShopJobsTests : LobbyTest
 		Assert.False(weapon.gameObject.activeSelf);
 		Assert.True(mUI.mChooseView.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void TheShopShowsTheGoldPacksAndAPackGrantsItsGoldOnlyOncePaid()
+	{
+		LoadMainScene();
+		SetGold(100);
+		Open("showShop");
+		MHUIShopView shop = mUI.mShopView;
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.Equal("100", shop.mGoldNum.text);
+		ArrayList packs = UIDataControl.getInstance.mStoreInfoNormalTable["GoldStore"] as ArrayList;
+		for (int i = 0; i < packs.Count; i++)
+		{
+			GoldConfigurationShow item = shop.mGoldItems[i].GetComponent<GoldConfigurationShow>();
+			Assert.Equal((packs[i] as Hashtable)["Number"], item.label_Up.text);
+			Assert.Equal((packs[i] as Hashtable)["PriceRMB"] + "元", item.label_Down.text);
+		}
+
+		Android.mPending.Clear();
+		shop.mGoldItems[2].GetComponent<GoldConfigurationShow>().buyGold();	// 3003: 7000 gold and one draw
+		Wait(1f);
+		Assert.Equal("100", Saved.gold);
+		Android.markPaid();
+		Assert.Equal("7100", Saved.gold);
+		Assert.Equal("1", Saved.luckDrawCount);
+		Assert.Equal("7100", shop.mGoldNum.text);
+
+		shop.back();
+		AssertBackInLobby(shop);
+	}
+
+	[Fact]
+	public void ThePropShopSellsForGoldOrOnlyOncePaidAndUpgradesAPropForGold()
+	{
+		LoadMainScene();
+		SetGold(6000);
+		Open("showShop");
+		mUI.mShopView.showPropView();
+		Transform grid = mUI.mShopView.mPropView.mGrid;
+		MHUIStorePropItem[] items = grid.GetComponentsInChildren<MHUIStorePropItem>();	// 4001, 4002, 4007, 4008
+		MHUIStorePropItemLv[] lvs = grid.GetComponentsInChildren<MHUIStorePropItemLv>();	// 4003 to 4006
+		Assert.Equal(4, items.Length);
+		Assert.Equal(4, lvs.Length);
+		Assert.Equal("复活币*5", items[1].mPropNameLab.text);
+		Assert.Equal("2元", items[1].mPropPriceLab.text);
+
+		Android.mPending.Clear();
+		items[1].propLvUpBtn();
+		Wait(1f);
+		Assert.Equal("0", Saved.resurrectionCoin);
+		Android.markPaid();
+		Assert.Equal("5", Saved.resurrectionCoin);
+
+		items[2].propLvUpBtn();
+		Assert.Equal("5", Saved.angelWings);
+		Assert.Equal("1000", Saved.gold);
+
+		Assert.Equal("1000", lvs[0].mLvUpPriceLab.text);
+		lvs[0].propLvUpBtn();
+		Assert.Equal("0", Saved.gold);
+		Assert.Equal("1", (Saved.store["4003"] as Hashtable)["Level"].ToString());
+		Assert.Equal("Lv1", lvs[0].mLvALab.text);
+		Assert.Equal("2000", lvs[0].mLvUpPriceLab.text);
+	}
 }
