@@ -15,6 +15,15 @@ public class ShopJobsTests : LobbyTest
 		PlayerInfoData.getInstance.savePlayerInfo();
 	}
 
+	/// <summary>All that a wheel reward can add to, each by the reward's Number.</summary>
+	static int Rewards()
+	{
+		UIInfo.PlayerInfoNode p = Saved;
+		int sum = int.Parse(p.signCardCount) + int.Parse(p.gold) + int.Parse(p.resurrectionCoin) + int.Parse(p.angelWings) + int.Parse(p.devilWings);
+		foreach (DictionaryEntry e in p.prop) sum += int.Parse((e.Value as Hashtable)["Number"].ToString());
+		return sum;
+	}
+
 	void AssertBackInLobby(MonoBehaviour view)
 	{
 		Wait(3f);
@@ -39,6 +48,10 @@ public class ShopJobsTests : LobbyTest
 		choose.buyCharacter();
 		Assert.Equal("5000", Saved.gold);
 		Assert.Equal("1", (Saved.characterInfo["5001"] as Hashtable)["isHad"]);
+
+		choose.playGame();
+		Assert.Equal("5001", Saved.characterID);
+		Assert.Equal("on_high_lable", choose.mGoSp.spriteName);
 
 		choose.showXiaolan();
 		Assert.Equal("6元", choose.mBuyNumLab.text);
@@ -123,6 +136,9 @@ public class ShopJobsTests : LobbyTest
 		SetGold(6000);
 		Open("showShop");
 		mUI.mShopView.showPropView();
+		mUI.mShopView.showGoldView();	// the prop page's rows go with it
+		mUI.mShopView.showPropView();
+		Engine.Step(Program.FrameTime);
 		Transform grid = mUI.mShopView.mPropView.mGrid;
 		MHUIStorePropItem[] items = grid.GetComponentsInChildren<MHUIStorePropItem>();	// 4001, 4002, 4007, 4008
 		MHUIStorePropItemLv[] lvs = grid.GetComponentsInChildren<MHUIStorePropItemLv>();	// 4003 to 4006
@@ -148,5 +164,86 @@ public class ShopJobsTests : LobbyTest
 		Assert.Equal("1", (Saved.store["4003"] as Hashtable)["Level"].ToString());
 		Assert.Equal("Lv1", lvs[0].mLvALab.text);
 		Assert.Equal("2000", lvs[0].mLvUpPriceLab.text);
+	}
+
+	[Fact]
+	public void AWingIsExchangedForPiecesEquippedAndBoundToAnotherCharacter()
+	{
+		LoadMainScene();
+		UIInfo.PlayerInfoNode me = PlayerInfoData.getInstance.mPlayerInfoNode;
+		me.angelWings = "25";
+		(me.characterInfo["5001"] as Hashtable)["isHad"] = "1";
+		PlayerInfoData.getInstance.mPlayerInfoNode = me;
+		SetGold(300);
+		Open("showNightSkyKit");
+		MHUINightSkyKitView kit = mUI.mNightSkyKitView;
+		Assert.True(kit.gameObject.activeSelf);
+		Assert.Equal("300", kit.mGoldNumLab.text);
+		Assert.Equal("20个天使碎片", kit.mNeedFragmentLab.text);	// 1101
+		Assert.Equal("当前： 25 / 20", kit.mCurrentFragmentLab.text);
+
+		kit.exchange();
+		Assert.Equal("5", Saved.angelWings);
+		Assert.Equal("1", (Saved.wings["1101"] as Hashtable)["Have"]);
+		Assert.True(kit.mRemindEquipDialog.activeSelf);
+		kit.clickConfirmRemindEquipDialog();
+		Assert.Equal("5000", (Saved.wings["1101"] as Hashtable)["BindingId"]);
+		Transform wingRoot = GamePlayer.SharedInstance.mIdlePlayer.mWingRoot.transform;
+		Assert.Equal(1, wingRoot.childCount);
+
+		kit.clickOpenChangeIcon();
+		MHUINightSkyKitChangeIcon picker = kit.mChangeIcon;
+		MHUINightSkyKitIconItem meiqi = picker.mList.Find(i => i.mCharacterId == "5000"), meixue = picker.mList.Find(i => i.mCharacterId == "5001");
+		Assert.True(meiqi.mIsSelect);
+		Assert.False(meixue.mIsSelect);
+		Assert.False(picker.mList[2].gameObject.activeSelf);
+		meixue.onClickSelect();
+		Assert.Equal("5001", (Saved.wings["1101"] as Hashtable)["BindingId"]);
+		Assert.False(picker.gameObject.activeSelf);
+		Assert.Equal("meixue_icon", kit.mIconSp.spriteName);
+		Engine.Step(Program.FrameTime);
+		Assert.Equal(0, wingRoot.childCount);
+
+		kit.back();
+		AssertBackInLobby(kit);
+	}
+
+	[Fact]
+	public void TheWheelSpinsOnceOrDrawsSixOnlyOncePaidAndSavesWhatItShows()
+	{
+		LoadMainScene();
+		SetGold(50);
+		Open("showLuckTurnTableView");
+		MHUILuckTurnTableView wheel = mUI.mLuckTurnTableView;
+		Assert.True(wheel.gameObject.activeSelf);
+		Assert.Equal("50", wheel.mGoldLab.text);
+		Assert.Equal(32, wheel.mLightObj.transform.childCount);
+
+		int before = Rewards();
+		Android.mPending.Clear();
+		wheel.buy2RMBCount();
+		Wait(8f);
+		Assert.Equal(before, Rewards());
+		Android.markPaid();
+		for (int i = 0; i < 400 && mUI.mRewardsTips.mTipsLab.text == string.Empty; i++) Wait(0.05f);
+		string tip = mUI.mRewardsTips.mTipsLab.text;
+		Assert.Contains("恭喜获得", tip);
+		Assert.Equal(before + int.Parse(tip.Split('*')[1].Split('[')[0]), Rewards());
+
+		before = Rewards();
+		wheel.buy6RMBCount();
+		Wait(8f);
+		Assert.False(mUI.mLuckdrawDialog.gameObject.activeSelf);
+		Android.markPaid();
+		Wait(8f);
+		Assert.True(mUI.mLuckdrawDialog.gameObject.activeSelf);
+		int won = 0;
+		foreach (MHUILuckdrawRewardItem item in mUI.mLuckdrawDialog.mLuckdrawRewardItem) won += int.Parse(item.mLabel.text.Split('*')[1]);
+		Assert.Equal(before + won, Rewards());
+		Assert.Contains("*5", mUI.mLuckdrawDialog.mLuckdrawRewardItem[5].mLabel.text);	// an angel's or a devil's pieces
+
+		mUI.mLuckdrawDialog.close();
+		wheel.back();
+		AssertBackInLobby(wheel);
 	}
 }

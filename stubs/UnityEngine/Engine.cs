@@ -186,9 +186,9 @@ namespace UnityEngine
 		internal static void OnHierarchyActiveChanged(GameObject go, bool active)
 		{
 			if (sSuspendLifecycle > 0 || go.mIsAsset) return;
-			foreach (GameObject g in Walk(go, false).ToList())
+			// going inactive: the object and the descendants that were active under it
+			foreach (GameObject g in (active ? Walk(go, false) : go.transform.mChildren.ToArray().SelectMany(c => Walk(c.gameObject, false)).Prepend(go)).ToList())
 			{
-				if (g != go && !g.activeInHierarchy) continue;
 				foreach (Component c in g.mComponents.ToArray())
 					if (c is Behaviour b)
 					{
