@@ -161,7 +161,7 @@ public class MHUILoginView : MHGameObject
 		if (mAniIndex > 3)
 		{
 			mAniIndex = 0;
-			mBtnAni[mAniIndex].begin();
+			mBtnAni[mAniIndex++].begin();
 		}
 		else
 		{

@@ -10,17 +10,25 @@ public class UiTests : GameTest
 	}
 
 	[Fact]
-	public void CutsceneMoveEndsAtItsEndAndCallsBackOnceOnlyWhenActive()
+	public void TheManagersCutsceneCallsBackOnceOnlyWhenActiveAndItsClosingHalfHidesIt()
 	{
-		MHUICutscenesView view = Engine.CreateSceneObject("MHUICutscenesView", typeof(MHUICutscenesView)).GetComponent<MHUICutscenesView>();
+		MHUIManager ui = null;
+		Engine.BuildScene(() =>
+		{
+			ui = Engine.CreateSceneObject("UI Root", typeof(MHUIManager)).GetComponent<MHUIManager>();
+			foreach (Transform child in ui.transform) child.gameObject.SetActive(false);
+			ui.enabled = false;
+		});
+		MHUICutscenesView view = ui.mCutscenesView;
 		Receiver receiver = new GameObject("receiver").AddComponent<Receiver>();
-		view.showCutscenesAnim(receiver.gameObject, "onCovered");
+		ui.showCutscenesView(true, receiver.gameObject, "onCovered");
+		Assert.True(view.gameObject.activeSelf);
 		Wait(1f);
 		Assert.Equal(Vector3.zero, view.mLeftCloud.transform.localPosition);
 		Assert.Equal(1, receiver.mCalls);
 
 		receiver.gameObject.SetActive(false);
-		view.closoCutscenesAnim(receiver.gameObject, "onCovered");
+		ui.showCutscenesView(false, receiver.gameObject, "onCovered");
 		Wait(1f);
 		Assert.Equal(new Vector3(-640, 0, 0), view.mLeftCloud.transform.localPosition);
 		Assert.Equal(1, receiver.mCalls);

@@ -59,7 +59,9 @@ namespace com.unity3d.player
 			if (p.callbackObject != null) UnityPlayer.UnitySendMessage(p.callbackObject, p.callbackMethod, string.Empty);
 		}
 
-		public void viewMoreGames() { Debug.Log("Android: opens the more-games page"); }
+		/// <summary>Times the more-games page was opened.</summary>
+		public int mMoreGamesShown;
+		public void viewMoreGames() { mMoreGamesShown++; Debug.Log("Android: opens the more-games page"); }
 
 		public void onExit() { Application.Quit(); }
 	}

@@ -35,7 +35,7 @@ namespace UnityEngine
 			sRoots.Clear(); sCoroutines.Clear(); sInvokes.Clear(); sToDestroy.Clear();
 			sPendingLevel = null; sPendingAsync = null; LoadedLevel = null;
 			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0; Time.realtimeSinceStartup = 0;
-			Input.Clear();
+			Input.Clear(); Application.isQuitting = false;
 		}
 
 		// ---------------------------------------------------------------- the frame

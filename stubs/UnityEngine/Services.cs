@@ -91,7 +91,7 @@ namespace UnityEngine
 			set { sDataPath = value; }
 		}
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isQuitting { get; private set; }
+		public static bool isQuitting { get; internal set; }
 		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevelAsync(name); }

@@ -1,4 +1,5 @@
-// Stand-in for the engine (Unity): WWW, a real HTTP request run in the background.
+// Stand-in for the engine (Unity): WWW, a real HTTP request run in the background. The frames here run faster than
+// the clock, so the first frame that asks whether it is done waits for the reply (as a device's frames would).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -13,7 +14,7 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return mTask.IsCompleted; } }
+		public bool isDone { get { mTask.Wait(); return true; } }
 		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url) : this(url, null) { }
