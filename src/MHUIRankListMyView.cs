@@ -73,7 +73,7 @@ public class MHUIRankListMyView : MHGameObject
 			else
 			{
 				NGUITools.SetActive(mAwardItem1.gameObject, true);
-				mAwardItem1.init(1, mMyRankInfo.myWeekAward);
+				mAwardItem1.init(0, mMyRankInfo.myWeekAward);
 			}
 			
 			if (mMyRankInfo.mySummaryAward.Equals("-1"))
@@ -83,7 +83,7 @@ public class MHUIRankListMyView : MHGameObject
 			else
 			{
 				NGUITools.SetActive(mAwardItem2.gameObject, true);
-				mAwardItem2.init(2, mMyRankInfo.mySummaryAward);
+				mAwardItem2.init(1, mMyRankInfo.mySummaryAward);
 			}
 			
 			// The big tip shows only when neither award exists; the small tip shows when at least

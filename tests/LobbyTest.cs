@@ -43,6 +43,13 @@ public abstract class LobbyTest : GameTest
 		Wait(3f);
 	}
 
+	/// <summary>The profile as saved.</summary>
+	protected static UIInfo.PlayerInfoNode Saved()
+	{
+		PlayerInfoData.getInstance.readPlayerInfo();
+		return PlayerInfoData.getInstance.mPlayerInfoNode;
+	}
+
 	/// <summary>Taps a lobby handler and runs the cutscene out.</summary>
 	protected void Open(string handler)
 	{

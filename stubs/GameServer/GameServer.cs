@@ -137,7 +137,7 @@ public class GameServer
 				if (award != null)
 				{
 					SelfRankInfo self = ((ResponseRank)Rank(p, today)).selfRankInfo;
-					bool week = award.rank_type == "1";
+					bool week = award.rank_type == "0";	// "0" week, "1" all-time
 					if ((week ? self.myWeekAward : self.mySummaryAward) == award.rank && award.rank > 0)
 						p.awards.Add(award.rank_type + WeekStart(today).ToString("yyyyMMdd"));
 				}
@@ -236,8 +236,8 @@ public class GameServer
 			userid = self.key, name = self.name, role_id = self.roleId,
 			week_best_score = weekRank > 0 ? self.weekBest : 0, week_rank = weekRank > 0 ? weekRank : -1,
 			summary_best_score = Math.Max(0, self.best), summary_rank = allRank > 0 ? allRank : -1,
-			myWeekAward = weekRank > 0 && weekRank <= AWARD_RANKS && !self.awards.Contains("1" + weekKey) ? weekRank : -1,
-			mySummaryAward = allRank > 0 && allRank <= AWARD_RANKS && !self.awards.Contains("2" + weekKey) ? allRank : -1,
+			myWeekAward = weekRank > 0 && weekRank <= AWARD_RANKS && !self.awards.Contains("0" + weekKey) ? weekRank : -1,
+			mySummaryAward = allRank > 0 && allRank <= AWARD_RANKS && !self.awards.Contains("1" + weekKey) ? allRank : -1,
 		};
 		return reply;
 	}
