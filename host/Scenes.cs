@@ -50,7 +50,9 @@ public static class Scenes
 		GameObject root = Engine.CreateSceneObject("UI Root", typeof(MHUIManager));
 		MHUIManager ui = root.GetComponent<MHUIManager>();
 		foreach (Transform child in root.transform)
-			child.gameObject.SetActive(child == ui.mLoginView.transform || child == ui.mUICamera.transform);
+			child.gameObject.SetActive(child == ui.mLoginView.transform || child == ui.mUICamera.transform || child == ui.mTutorialView.transform);
+		// the tutorial's holder stays shown, its overlays hidden until a step shows one
+		foreach (Transform overlay in ui.mTutorialView.transform) overlay.gameObject.SetActive(false);
 		Engine.CreateSceneObject("GameController", typeof(GameController));
 		Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer));
 		Engine.CreateSceneObject("UIManagerOz", typeof(UIManagerOz));

@@ -203,6 +203,8 @@ public class GamePlayer : MonoBehaviour
 		_inGameView.setBar();
 
 		mAttackBehaviour = gameObject.AddComponent(mAttackBehaviourNames[int.Parse(_characterID) - 5000]) as AttackBehaviour;
+		// 武器的子弹预设
+		((AttackIntervalBehaviour)mAttackBehaviour).mBulletPreFab = MHResourceCache.getInstance.load(MHConstant.mEFFECT_PREFAB_PATH + _weapon["Name"]) as GameObject;
 		equipSkills();
 		doPlayAnimation(AnimType.kRun, true, false, 0.2f, true, PlayMode.StopAll);
 	}

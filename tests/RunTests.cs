@@ -3,28 +3,21 @@ using com.unity3d.player;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A run from the lobby's play button: the HUD, pause, death and a paid revive, wing skills, the first run's tutorial; a confirmed 360 order.</summary>
-public class RunTests : GameTest
+/// <summary>A run from the lobby's play button on MainScene: the prop picker and its buy-gold popup, the HUD with wing skills
+/// and the attack, pause, death, revive, the settlement; the first run's tutorial; a confirmed 360 order.</summary>
+public class RunTests : LobbyTest
 {
-	MHUIManager mUI;
+	static UnityPlayerActivity Android { get { return UnityPlayer.currentActivity; } }
+	static PlayerInfoData Profile { get { return PlayerInfoData.getInstance; } }
 
-	/// <summary>The UI root with its views hidden, and the run's objects; one frame runs MHUIManager.Start.</summary>
-	void BuildScene(int tutorialIndex)
+	public RunTests() { PlayerPrefs.SetInt("bll_tutorial_index", 12); }
+
+	/// <summary>The lobby's play button; by default the picker's 3 s countdown runs out.</summary>
+	void Play(float seconds = 4f)
 	{
-		PlayerPrefs.SetInt("bll_tutorial_index", tutorialIndex);
-		Engine.ListSizes["MHUIUsePropView.mPropList"] = 3;
-		Engine.ListSizes["MHUIPauseGameView.mTaskList"] = 3;
-		Engine.ListSizes["MHUIInGameView.mSkillItems"] = 3;
-		Engine.BuildScene(() =>
-		{
-			GameObject root = Engine.CreateSceneObject("UI Root", typeof(MHUIManager));
-			foreach (Transform view in root.transform) view.gameObject.SetActive(false);
-			Engine.CreateSceneObject("GameController", typeof(GameController));
-			Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer));
-			Engine.CreateSceneObject("UIManagerOz", typeof(UIManagerOz));
-		});
-		mUI = MHUIManager.mSharedInstance;
-		Engine.Step(Program.FrameTime);
+		Android.mPending.Clear();
+		mUI.mLoginView.OnPlayClicked();
+		Wait(seconds);
 	}
 
 	void DieOnAnObstacle()
@@ -36,28 +29,55 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void ARunMovesTheHudEachFrameStandsStillWhilePausedAndEndsInTheReviveView()
+	public void ThePlayButtonOpensThePropPickerWhoseBuyGoldPopupGrantsGoldOncePaid()
 	{
-		BuildScene(12);
-		UIManagerOz.SharedInstance.OnPlayClicked();
+		LoadMainScene();
+		Play(1.5f);
+		MHUIUsePropView picker = mUI.mUsePropView;
+		Assert.True(picker.gameObject.activeSelf);
+		Assert.Equal("收集500金币", picker.mTaskTxtLab.text);
+		MHUIUsePropItem slot = picker.mPropList.Find(p => p.mInitialPropNode.Id == "1001");
+		Assert.Equal("double_coin", slot.mPropNameSp.spriteName);
+		Assert.Equal("300", slot.mCostOrLessLab.text);
+
+		slot.onBtnClick();
+		Assert.True(GameController.SharedInstance.IsPaused);
+		MHUIBuyGoldItem pack = mUI.mBuyGoldDialog.mItems[0];
+		Assert.Equal("4500", pack.mGoldNumberLab.text);
+		pack.buyGold();
+		Wait(4f);
+		Assert.True(picker.gameObject.activeSelf);
+		Assert.Equal("0", Saved().gold);
+		Android.markPaid();
+		Assert.Equal("4500", Saved().gold);
+		Assert.False(GameController.SharedInstance.IsPaused);
+		slot.onBtnClick();
+		Assert.False(picker.gameObject.activeSelf);
+		Assert.Equal(2, mUI.mInGameView.mDoubleCoin);
+		Assert.Equal("4200", Saved().gold);
+	}
+
+	[Fact]
+	public void ARunMovesTheHudStandsStillWhilePausedAndEndsInTheReviveView()
+	{
+		LoadMainScene();
+		Play();
 		MHUIInGameView hud = mUI.mInGameView;
-		Assert.True(hud.gameObject.activeSelf);
-		Wait(1f);
-		int meter = hud.mMeter;
-		Assert.InRange(meter, 9, 11);
+		Assert.False(mUI.mUsePropView.gameObject.activeSelf);
+		Assert.True(hud.mMeter > 30);
 		Assert.Equal(hud.mTotalScore.ToString(), hud.mMeterLab.text);
-		Assert.True(hud.mTotalScore >= meter);
 
 		hud.pauseGame();
-		Assert.True(mUI.mPauseGameView.gameObject.activeSelf);
+		Assert.Equal("跑3局", mUI.mPauseGameView.mTaskList[1].transform.Find("Content").GetComponent<UILabel>().text);
+		int meter = hud.mMeter;
 		Wait(1f);
 		Assert.Equal(meter, hud.mMeter);
-		mUI.mPauseGameView.continueGame();
+		Input.PressKey(KeyCode.Escape);
 		Wait(0.5f);
+		Assert.False(mUI.mPauseGameView.gameObject.activeSelf);
 		Assert.True(hud.mMeter > meter);
 
 		DieOnAnObstacle();
-		Assert.True(GamePlayer.SharedInstance.IsDead);
 		Assert.True(GameController.SharedInstance.IsGameOver);
 		Assert.True(mUI.mReviveView.gameObject.activeSelf);
 		meter = hud.mMeter;
@@ -66,20 +86,25 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void APaidReviveRevivesOnlyOnceATestMarksThePaymentPaid()
+	public void ACoinRevivesAndAPaidReviveRevivesOnlyOnceATestMarksItPaid()
 	{
-		BuildScene(12);
-		UIManagerOz.SharedInstance.OnPlayClicked();
-		Wait(0.5f);
+		LoadMainScene();
+		Profile.mPlayerInfoNode.resurrectionCoin = "1";
+		Play();
 		DieOnAnObstacle();
-		UnityPlayerActivity android = UnityPlayer.currentActivity;
-		android.mPending.Clear();
-		mUI.mReviveView.reviveClick();
-		Wait(1f);
-		Assert.True(GamePlayer.SharedInstance.IsDead);
-		Assert.Single(android.mPending);
+		MHUIReviveView revive = mUI.mReviveView;
+		Assert.Equal("1", revive.mReviveCoinNumberLab.text);
+		revive.reviveClick();
+		Assert.False(GamePlayer.SharedInstance.IsDead);
+		Assert.Equal("0", Profile.mPlayerInfoNode.resurrectionCoin);
 
-		android.markPaid();
+		DieOnAnObstacle();
+		Assert.True(revive.mReviveCostRmbBtn.activeSelf);
+		revive.reviveClick();
+		Wait(7f);
+		Assert.True(GamePlayer.SharedInstance.IsDead);
+		Assert.Single(Android.mPending);
+		Android.markPaid();
 		Assert.False(GamePlayer.SharedInstance.IsDead);
 		Assert.False(GameController.SharedInstance.IsGameOver);
 		float distance = GameController.SharedInstance.DistanceTraveled;
@@ -88,23 +113,64 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void ACharacterBoundToAWingGetsItsSkillsAtRunStartAndLosesThemAtRunEnd()
+	public void TheSettlementShowsTheRunUploadsItsScoreAndReplaysOrGoesBackToTheLobby()
 	{
-		BuildScene(12);
-		Hashtable wing = PlayerInfoData.getInstance.mPlayerInfoNode.wings["1104"] as Hashtable;
+		LoadMainScene();
+		Play();
+		DieOnAnObstacle();
+		MHUIInGameView hud = mUI.mInGameView;
+		int score = hud.mTotalScore;
+		Wait(6.5f);
+		MHUISettlementView end = mUI.mSettlementView;
+		Assert.True(end.gameObject.activeSelf);
+		Assert.Equal(hud.mMeter.ToString(), end.mMeterLab.text);
+		string digits = "";
+		foreach (Transform digit in end.mTotalScore.transform) digits += digit.GetComponent<UISprite>().spriteName;
+		Assert.Equal(score.ToString(), digits);
+		Assert.Equal(score.ToString(), Saved().highScores);
+		Assert.Equal("1", ((Hashtable)Profile.mPlayerInfoNode.activity["7011"])["Goal"]);
+		mUI.mRankListView.sendToRank();
+		WaitFor(() => mUI.mRankListView.mMyRankInfo.summary_best_score == score.ToString());
+
+		end.OnPlayClicked();
+		Assert.Equal(0, hud.mMeter);
+		Assert.True(mUI.mUsePropView.gameObject.activeSelf);
+		Wait(4f);
+		Assert.True(hud.mMeter > 30);
+		DieOnAnObstacle();
+		Wait(6.5f);
+		end.back();
+		Wait(3f);
+		Assert.True(mUI.mLoginView.gameObject.activeSelf);
+		Assert.False(end.gameObject.activeSelf);
+		Assert.False(hud.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AWingBoundCharacterRunsWithItsSkillsAndAttackAndLosesThemOnQuitting()
+	{
+		LoadMainScene();
+		Hashtable wing = Profile.mPlayerInfoNode.wings["1104"] as Hashtable;
 		wing["Have"] = "1";
-		wing["BindingId"] = PlayerInfoData.getInstance.mPlayerInfoNode.characterID;
-		UIManagerOz.SharedInstance.OnPlayClicked();
+		wing["BindingId"] = Profile.mPlayerInfoNode.characterID;
+		Play();
 		GamePlayer player = GamePlayer.SharedInstance;
 		Assert.NotNull(player.GetComponent<SkillMoreCoinScoreAdd>());
 		Assert.NotNull(player.GetComponent<SkillMagnet>());
-		Assert.NotNull(player.GetComponent<MeiQiAttackBehaviour>());
 		Assert.Equal(2, mUI.mInGameView.mCoinScoreAdd);
+		int broken = mUI.mInGameView.mObstacle;
+		GameObject obstacle = new GameObject("Obstacle");
+		obstacle.transform.position = new Vector3(0, 0, GameController.SharedInstance.DistanceTraveled + 15f);
+		obstacle.AddComponent<Obstacle>();
+		Wait(1f);
+		Assert.Equal(broken + 1, mUI.mInGameView.mObstacle);
+		Assert.False(player.Dying || player.IsDead);
 
 		mUI.mInGameView.pauseGame();
-		mUI.mPauseGameView.initExitGame();
+		mUI.mPauseGameView.exitGame();
+		Wait(3f);
+		Assert.True(mUI.mLoginView.gameObject.activeSelf);
 		Assert.Equal(0, mUI.mInGameView.mCoinScoreAdd);
-		Engine.Step(Program.FrameTime);
 		Assert.Null(player.GetComponent<SkillBase>());
 		Assert.Null(player.GetComponent<AttackBehaviour>());
 	}
@@ -112,10 +178,9 @@ public class RunTests : GameTest
 	[Fact]
 	public void ANewPlayersFirstRunShowsTheHintsThenTutorialStep7()
 	{
-		BuildScene(-1);
-		mUI.mTutorialView.gameObject.SetActive(true);
-		UIManagerOz.SharedInstance.OnPlayClicked();
-		Wait(4f);
+		PlayerPrefs.DeleteKey("bll_tutorial_index");
+		LoadMainScene();
+		Play();
 		Assert.NotNull(mUI.mInGameView.mTutorialObj.GetComponentInChildren<MHUISwfLoad>());
 		Wait(22f);
 		Assert.Equal(7, PlayerPrefs.GetInt("bll_tutorial_index", -1));
@@ -126,16 +191,14 @@ public class RunTests : GameTest
 	[Fact]
 	public void AConfirmed360OrderGrantsWhatItBought()
 	{
-		BuildScene(12);
-		UIInfo.PlayerInfoNode before = PlayerInfoData.getInstance.mPlayerInfoNode;
-		int gold = int.Parse(before.gold), draws = int.Parse(before.luckDrawCount);
+		LoadMainScene();
+		int gold = int.Parse(Profile.mPlayerInfoNode.gold), draws = int.Parse(Profile.mPlayerInfoNode.luckDrawCount);
 		// 3003: 7000 gold and one draw
 		mUI.m360OrderTable["bill1"] = "3003";
 		mUI.mOrder = "bill1";
 		mUI.receiveFromCheck360Order(new com.cysato.game.balala3d.protoc.ResponseBillStatus { status = "1" });
-		PlayerInfoData.getInstance.readPlayerInfo();
-		Assert.Equal(gold + 7000, int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gold));
-		Assert.Equal(draws + 1, int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.luckDrawCount));
+		Assert.Equal(gold + 7000, int.Parse(Saved().gold));
+		Assert.Equal(draws + 1, int.Parse(Profile.mPlayerInfoNode.luckDrawCount));
 		Assert.Equal("{}", PlayerPrefs.GetString("360_order", string.Empty));
 	}
 }
