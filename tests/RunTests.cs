@@ -103,6 +103,7 @@ public class RunTests : LobbyTest
 		revive.reviveClick();
 		Wait(7f);
 		Assert.True(GamePlayer.SharedInstance.IsDead);
+		Assert.False(mUI.mSettlementView.gameObject.activeSelf);
 		Assert.Single(Android.mPending);
 		Android.markPaid();
 		Assert.False(GamePlayer.SharedInstance.IsDead);
