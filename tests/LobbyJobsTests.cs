@@ -22,6 +22,7 @@ public class LobbyJobsTests : LobbyTest
 		MHUILoginView lobby = mUI.mLoginView;
 		Assert.Equal(new Vector3(-45, 330, 0), lobby.mLogo.transform.localPosition);
 		Assert.False(lobby.mTipsObj.activeSelf);
+		Assert.True(lobby.mDoubelCoinObj.activeSelf);
 		lobby.viewMoreGames();
 		Assert.Equal(1, UnityPlayer.currentActivity.mMoreGamesShown);
 		Assert.True(lobby.mMoreGameBtn.activeSelf);
