@@ -666,7 +666,7 @@ public class MHUIChooseView : MHGameObject
 
 	public void sendToCheck360Order()
 	{
-		MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, mCurrentCharacterID);
+		MHUIManager.mSharedInstance.m360OrderTable[mOrder] = mCurrentCharacterID;
 		
 		UIInfo.CharacterInfoNode node = new UIInfo.CharacterInfoNode(UIDataControl.getInstance.mCharacterInfoTable[mCurrentCharacterID] as Hashtable);
 		UIInfo.CharacterPriceNode priceNode = new UIInfo.CharacterPriceNode(node.Price);

@@ -546,7 +546,7 @@ public class MHUIIntensifyView : MHGameObject {
     public void sendToCheck360Order()
     {
         //友盟统计充值次数
-        MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, "3");
+        MHUIManager.mSharedInstance.m360OrderTable[mOrder] = "3";
         int type = int.Parse(MHConstant.mUMENG_APP_CHANNEL);
         int price_number = 1;//必须按充值物品个数填写，不能错误比如10000金币只能填写1不能填10000
         double money = 0f;

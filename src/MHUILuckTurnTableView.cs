@@ -667,7 +667,7 @@ public class MHUILuckTurnTableView : MHGameObject
     /// </summary>
     public void sendToCheck360Order()
     {
-       MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, mPayId);
+       MHUIManager.mSharedInstance.m360OrderTable[mOrder] = mPayId;
        
        if (mPayId.Equals("1"))
        {

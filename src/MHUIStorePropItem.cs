@@ -312,7 +312,7 @@ public class MHUIStorePropItem : MHGameObject
     /// </summary>
     public void sendToCheck360Order()
     {
-        MHUIManager.mSharedInstance.m360OrderTable.Add(this.mOrder,this.mPropStoreNode.Id);//将订单信息记入账单池
+        MHUIManager.mSharedInstance.m360OrderTable[this.mOrder] = this.mPropStoreNode.Id;//将订单信息记入账单池
         
         double _pValue = double.Parse(mPropStoreNode.Price[int.Parse(this.mPlayerInfoStoreProp.Level)].ToString());//充值出去的现金总额
         int _iChannelId = int.Parse(MHConstant.mUMENG_APP_CHANNEL);   //充值渠道 

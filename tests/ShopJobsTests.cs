@@ -246,4 +246,26 @@ public class ShopJobsTests : LobbyTest
 		wheel.back();
 		AssertBackInLobby(wheel);
 	}
+
+	[Fact]
+	public void On360AGoldPackIsOrderedThroughTheServerAndGrantedWhenACheckFindsItPaid()
+	{
+		System.Environment.SetEnvironmentVariable("GAME_APP_CHANNEL", "10");
+		try { LoadMainScene(); } finally { System.Environment.SetEnvironmentVariable("GAME_APP_CHANNEL", null); }
+		Open("showShop");
+		GoldConfigurationShow pack = mUI.mShopView.mGoldItems[2].GetComponent<GoldConfigurationShow>();	// 3003: 7000 gold
+		Android.mPending.Clear();
+		pack.buyGold();
+		WaitFor(() => Android.mPending.Count == 1);
+		string bill = Android.mPending[0].billNo;
+		// the Android side checks the order after the 360 payment screen, before and after it is paid
+		pack.sendToCheck360Order();
+		WaitFor(() => GameObject.Find("RotateLoading") == null);
+		Assert.Equal("0", Saved.gold);
+		mServer.markPaid(bill);
+		pack.sendToCheck360Order();
+		WaitFor(() => GameObject.Find("RotateLoading") == null);
+		Assert.Equal("7000", Saved.gold);
+		Assert.Equal("{}", PlayerPrefs.GetString("360_order", string.Empty));
+	}
 }

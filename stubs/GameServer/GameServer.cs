@@ -36,6 +36,9 @@ public class GameServer
 
 	GameServer(string url) { mUrl = url; }
 
+	/// <summary>For tests only: the 360 order is paid.</summary>
+	public void markPaid(string billNo) { lock (this) mOrders[billNo] = "1"; }
+
 	/// <summary>Starts the server on the url (or gives the one running there).</summary>
 	public static GameServer Start(string url)
 	{
