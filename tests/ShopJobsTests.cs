@@ -170,10 +170,8 @@ public class ShopJobsTests : LobbyTest
 	public void AWingIsExchangedForPiecesEquippedAndBoundToAnotherCharacter()
 	{
 		LoadMainScene();
-		UIInfo.PlayerInfoNode me = PlayerInfoData.getInstance.mPlayerInfoNode;
-		me.angelWings = "25";
-		(me.characterInfo["5001"] as Hashtable)["isHad"] = "1";
-		PlayerInfoData.getInstance.mPlayerInfoNode = me;
+		PlayerInfoData.getInstance.mPlayerInfoNode.angelWings = "25";
+		(PlayerInfoData.getInstance.mPlayerInfoNode.characterInfo["5001"] as Hashtable)["isHad"] = "1";
 		SetGold(300);
 		Open("showNightSkyKit");
 		MHUINightSkyKitView kit = mUI.mNightSkyKitView;
