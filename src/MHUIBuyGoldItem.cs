@@ -89,7 +89,7 @@ public class MHUIBuyGoldItem : MHGameObject
 
     public void sendToCheck360Order()
     {
-        MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, mGoldStoreItemNode.Id);
+        MHUIManager.mSharedInstance.m360OrderTable[mOrder] = mGoldStoreItemNode.Id;
         Umeng.GA.Pay(double.Parse(mGoldStoreItemNode.PriceRMB), System.Int32.Parse(MHConstant.mUMENG_APP_CHANNEL), double.Parse(mGoldStoreItemNode.Number));
         string userId = PlayerPrefs.GetString("only_user_id", string.Empty);
         RequestCommand requestCommand = new RequestCommand();

@@ -250,7 +250,7 @@ public class MHUIFirstChargeDialog : MHGameObject {
 	
 	public void sendToCheck360Order()
 	{		
-		MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, "4");
+		MHUIManager.mSharedInstance.m360OrderTable[mOrder] = "4";
 		
 		double price = 6;
 		int curreyAmount = int.Parse(MHConstant.mUMENG_APP_CHANNEL);

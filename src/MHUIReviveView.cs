@@ -243,7 +243,7 @@ public class MHUIReviveView : MHGameObject {
     
     public void sendToCheck360Order()
     {
-        MHUIManager.mSharedInstance.m360OrderTable.Add(mOrder, "0");
+        MHUIManager.mSharedInstance.m360OrderTable[mOrder] = "0";
         Umeng.GA.Pay(2.0d, int.Parse(MHConstant.mUMENG_APP_CHANNEL), "复活", 1, 0.0f);
         
         string stringContext = PlayerPrefs.GetString("only_user_id", string.Empty);
