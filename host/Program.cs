@@ -18,6 +18,7 @@ public static class Program
 	{
 		Console.OutputEncoding = Encoding.UTF8;
 		Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "persistent");
+		Engine.LevelLeaving = level => Console.Write(Screen());
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)

@@ -17,7 +17,7 @@ public static class Scenes
 		Engine.ListSizes["MHUIUsePropView.mPropList"] = 3;
 		Engine.ListSizes["MHUIPauseGameView.mTaskList"] = 3;
 		Engine.ListSizes["MHUIInGameView.mSkillItems"] = 3;
-		Engine.ListSizes["MHUILoginView.mBtnAni"] = 5;
+		Engine.ListSizes["MHUILoginView.mBtnAni"] = 4;	// the four buttons that bounce in turn
 		Engine.ListSizes["MHUIChooseView.mCheckBoxList"] = 5;	// the five characters
 		Engine.ListSizes["MHUINightSkyKitChangeIcon.mList"] = 5;
 		Engine.ListSizes["MHUIIntensifyView.mCheckboxList"] = 5;	// the weapon's five levels

@@ -25,6 +25,8 @@ namespace UnityEngine
 		/// <summary>The host's list sizes: "Type.field" to the number of entries a scene object gets.</summary>
 		public static Dictionary<string, int> ListSizes = new Dictionary<string, int>();
 		public static string LoadedLevel { get; private set; }
+		/// <summary>Called with the level that is left, while its objects still stand (the host prints its last frame).</summary>
+		public static Action<string> LevelLeaving;
 
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float at, rate; }
 
@@ -325,6 +327,7 @@ namespace UnityEngine
 		static void LoadLevelNow(string name)
 		{
 			if (!Scenes.TryGetValue(name, out Action build)) { Debug.LogError("Level '" + name + "' is not in the scene table"); return; }
+			if (LevelLeaving != null && LoadedLevel != null) LevelLeaving(LoadedLevel);
 			foreach (GameObject go in sRoots.ToArray()) if (!go.mKeepOnLoad) DestroyNow(go);
 			LoadedLevel = name;
 			BuildScene(build);
