@@ -4,12 +4,11 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn }
+	public enum Style { Once, PingPong }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
 	public float duration = 1f;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -32,10 +31,8 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float delta = ignoreTimeScale ? Realtime.deltaTime : Time.deltaTime;
-		mFactor += (duration > 0f ? delta / duration : 1f) * mDirection;
-		if (style == Style.Loop && mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
+		mFactor += (duration > 0f ? Realtime.deltaTime / duration : 1f) * mDirection;
+		if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
 		{
 			mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
 			mDirection = -mDirection;
@@ -58,7 +55,6 @@ public abstract class UITweener : MonoBehaviour
 			case Method.EaseOut: return Mathf.Sin(0.5f * Mathf.PI * v);
 			case Method.EaseInOut: return v - Mathf.Sin(v * 2f * Mathf.PI) / (2f * Mathf.PI);
 			case Method.BounceIn: return Bounce(v);
-			case Method.BounceOut: return 1f - Bounce(1f - v);
 		}
 		return v;
 	}

@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>Called with the level that is left, while its objects still stand (the host prints its last frame).</summary>
 		public static Action<string> LevelLeaving;
 
-		class InvokeEntry { public MonoBehaviour owner; public string method; public float at, rate; }
+		class InvokeEntry { public MonoBehaviour owner; public string method; public float at; }
 
 		/// <summary>Empties the world: every object, coroutine and timer, and the clock.</summary>
 		public static void Reset()
@@ -36,7 +36,7 @@ namespace UnityEngine
 			foreach (GameObject go in AllObjects().ToList()) { go.mDestroyed = true; foreach (Component c in go.mComponents) c.mDestroyed = true; }
 			sRoots.Clear(); sCoroutines.Clear(); sInvokes.Clear(); sToDestroy.Clear();
 			sPendingLevel = null; sPendingAsync = null; LoadedLevel = null;
-			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0; Time.realtimeSinceStartup = 0;
+			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
 			Input.Clear(); Application.isQuitting = false;
 		}
 
@@ -47,7 +47,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += dt;
 			Time.frameCount++;
 			List<MonoBehaviour> all = Behaviours().ToList();
 			foreach (MonoBehaviour b in all)
@@ -55,7 +54,7 @@ namespace UnityEngine
 				{
 					b.mStarted = true;
 					object r = Call(b, "Start", null);
-					if (r is IEnumerator e) StartCoroutine(b, e, "Start");
+					if (r is IEnumerator e) StartCoroutine(b, e);
 				}
 			foreach (MonoBehaviour b in all) if (Live(b) && b.mStarted) Call(b, "FixedUpdate", null);
 			foreach (MonoBehaviour b in all) if (Live(b) && b.mStarted) Call(b, "Update", null);
@@ -133,7 +132,7 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(b.GetType(), name, arg);
 			if (m == null) return false;
 			object r = Invoke(b, m, arg);
-			if (startCoroutine && r is IEnumerator e) StartCoroutine(b, e, name);
+			if (startCoroutine && r is IEnumerator e) StartCoroutine(b, e);
 			return true;
 		}
 		internal static Type FindType(string name)
@@ -195,7 +194,7 @@ namespace UnityEngine
 					if (c is Behaviour b)
 					{
 						if (active) Wake(b);
-						else { CallDisable(b); if (b is MonoBehaviour mb) StopCoroutines(mb, null); }
+						else { CallDisable(b); if (b is MonoBehaviour mb) StopCoroutines(mb); }
 					}
 			}
 		}
@@ -233,7 +232,7 @@ namespace UnityEngine
 				if (b.mGameObject.activeInHierarchy) CallDisable(b);
 				if (b is MonoBehaviour mb)
 				{
-					StopCoroutines(mb, null);
+					StopCoroutines(mb);
 					CancelInvoke(mb, null);
 					if (b.mAwoken) Call(mb, "OnDestroy", null);
 				}
@@ -242,19 +241,18 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- coroutines
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { mOwner = owner, mMethod = method };
+			Coroutine co = new Coroutine { mOwner = owner };
 			co.mStack.Push(routine);
 			sCoroutines.Add(co);
 			Advance(co);
 			return co;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, object which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in sCoroutines.ToArray())
-				if (co.mOwner == owner && (which == null || (which is string s && co.mMethod == s) || (which is IEnumerator e && co.mStack.Contains(e))))
-				{ co.mDone = true; sCoroutines.Remove(co); }
+				if (co.mOwner == owner) { co.mDone = true; sCoroutines.Remove(co); }
 		}
 		static void RunCoroutines(bool endOfFrame)
 		{
@@ -291,17 +289,13 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- Invoke
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			sInvokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + delay, rate = rate });
+			sInvokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + delay });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
 			sInvokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return sInvokes.Any(i => i.owner == owner && i.method == method);
 		}
 		static void RunInvokes()
 		{
@@ -309,7 +303,7 @@ namespace UnityEngine
 			{
 				if (!sInvokes.Contains(i) || i.at > Time.time + 1e-5f) continue;
 				if (i.owner.mDestroyed) { sInvokes.Remove(i); continue; }
-				if (i.rate > 0) i.at += i.rate; else sInvokes.Remove(i);
+				sInvokes.Remove(i);
 				CallMethod(i.owner, i.method, null, false);
 			}
 		}
@@ -425,7 +419,7 @@ namespace UnityEngine
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject go = new GameObject(parent == null ? src.name + "(Clone)" : src.name)
-			{ mIsPlaceholder = src.mIsPlaceholder, layer = src.layer, tag = src.tag, mActiveSelf = src.mActiveSelf };
+			{ mIsPlaceholder = src.mIsPlaceholder, layer = src.layer, mActiveSelf = src.mActiveSelf };
 			if (parent != null) go.transform.SetParent(parent);
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localScale = src.transform.localScale;
@@ -448,7 +442,6 @@ namespace UnityEngine
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour mOwner;
-		internal string mMethod;
 		internal Stack<IEnumerator> mStack = new Stack<IEnumerator>();
 		internal object mWait;
 		internal bool mDone;

@@ -27,8 +27,6 @@ namespace UnityEngine
 		internal Object CloneRaw() { return (Object)MemberwiseClone(); }
 
 		public static void Destroy(Object o) { Engine.Destroy(o, 0f); }
-		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -44,16 +42,6 @@ namespace UnityEngine
 			return o;
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type t)
-		{
-			foreach (GameObject go in Engine.AllObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.mComponents)
-						if (t.IsInstanceOfType(c)) return c;
-			return null;
-		}
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -67,7 +55,6 @@ namespace UnityEngine
 		internal bool mIsAsset;
 		internal bool mKeepOnLoad;
 		public int layer;
-		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
@@ -105,7 +92,6 @@ namespace UnityEngine
 			bool now = activeInHierarchy;
 			if (was != now) Engine.OnHierarchyActiveChanged(this, now);
 		}
-		[Obsolete] public void SetActiveRecursively(bool value) { SetActive(value); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return Engine.AddComponent(this, type, false); }
@@ -117,12 +103,6 @@ namespace UnityEngine
 			foreach (Component c in mComponents) if (type.IsInstanceOfType(c)) return c;
 			if (mIsPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Engine.AddComponent(this, type, true);
 			return null;
-		}
-		public Component GetComponent(string typeName)
-		{
-			foreach (Component c in mComponents) if (c.GetType().Name == typeName) return c;
-			Type t = Engine.FindType(typeName);
-			return t == null ? null : GetComponent(t);
 		}
 		public T[] GetComponents<T>() where T : class { return mComponents.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() where T : class
@@ -142,7 +122,6 @@ namespace UnityEngine
 
 		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -151,10 +130,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && !c.mDestroyed) found |= Engine.CallMethod(mb, method, value, true);
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-		{
-			foreach (GameObject go in Engine.Walk(this, false)) go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -173,11 +148,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.AllObjects()) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -185,19 +155,13 @@ namespace UnityEngine
 		internal GameObject mGameObject;
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 		public new string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
 
 		public T GetComponent<T>() where T : class { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return mGameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return mGameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T[] GetComponents<T>() where T : class { return mGameObject.GetComponents<T>(); }
 		public void SendMessage(string method) { mGameObject.SendMessage(method); }
-		public void SendMessage(string method, object value) { mGameObject.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { mGameObject.SendMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -217,31 +181,21 @@ namespace UnityEngine
 				}
 			}
 		}
-		public bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public Coroutine StartCoroutine(string method)
 		{
-			MethodInfo m = Engine.FindMethod(GetType(), method, value);
+			MethodInfo m = Engine.FindMethod(GetType(), method, null);
 			if (m == null) { Debug.LogError("Coroutine " + method + " not found on " + GetType().Name); return null; }
-			IEnumerator e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return Engine.StartCoroutine(this, e, method);
+			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
-		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1f); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
+		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -272,7 +226,6 @@ namespace UnityEngine
 		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int index) { return mChildren[index]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
-		public void DetachChildren() { foreach (Transform c in mChildren.ToArray()) c.parent = null; }
 
 		public Transform Find(string path)
 		{
@@ -302,20 +255,12 @@ namespace UnityEngine
 			set { localRotation = value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return localScale; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space space) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-		public void Translate(Vector3 v) { localPosition += v; }
-		public void Translate(Vector3 v, Space space) { localPosition += v; }
-		public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
-		public void LookAt(Transform target) { }
-		public void LookAt(Vector3 target) { }
 	}
 }

@@ -14,16 +14,13 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Menu, Home, Return, Space, Backspace }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
 	public struct Touch
 	{
 		public Vector2 position;
-		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -34,13 +31,9 @@ namespace UnityEngine
 		internal static void EndFrame() { sDown.Clear(); }
 		internal static void Clear() { sDown.Clear(); }
 		public static bool GetKeyDown(KeyCode k) { return sDown.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
-		public static bool GetKey(KeyCode k) { return sDown.Contains(k); }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int i) { return new Touch(); }
 		public static float GetAxis(string axis) { return 0f; }
-		public static bool GetMouseButtonDown(int b) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
 	}
 
 	public static class PlayerPrefs
@@ -63,15 +56,11 @@ namespace UnityEngine
 		static void Set(string key, string value) { Values[key] = value; Save(); }
 		public static void SetString(string key, string value) { Set(key, "s" + value); }
 		public static void SetInt(string key, int value) { Set(key, "i" + value); }
-		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string def) { return Values.TryGetValue(key, out string v) && v[0] == 's' ? v.Substring(1) : def; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int def) { return Values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1)) : def; }
-		public static float GetFloat(string key, float def = 0f) { return Values.TryGetValue(key, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : def; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -79,7 +68,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -108,41 +97,31 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 
+	public class Texture2D : Object { }
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
-	public class Texture : Object { public int width, height; }
-	public class Texture2D : Texture { }
-	public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
-	public class AudioClip : Object { }
 
 	public static class Resources
 	{
 		/// <summary>The folder that holds the game's resources: Resources beside the program.</summary>
 		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type type)
 		{
 			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
-			if (file != null && (type == typeof(TextAsset) || type == typeof(Object)))
+			if (file != null && type == typeof(TextAsset))
 				return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 			if (type == typeof(TextAsset)) return null;
 			// Missing art and prefabs are blank placeholders.
-			if (typeof(Texture2D).IsAssignableFrom(type) || type == typeof(Texture)) return new Texture2D { name = Path.GetFileName(path) };
-			if (type == typeof(AudioClip)) return new AudioClip { name = Path.GetFileName(path) };
-			if (type == typeof(Material)) return new Material { name = Path.GetFileName(path) };
 			Engine.sMakingAssets++;
 			try
 			{
@@ -152,18 +131,14 @@ namespace UnityEngine
 			}
 			finally { Engine.sMakingAssets--; }
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public class Camera : Behaviour
 	{
-		public static Camera main { get { return Object.FindObjectOfType<Camera>(); } }
-		public float fieldOfView = 60f;
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
 	}
-	public class Collider : Component { public bool enabled = true; public bool isTrigger; }
+	public class Collider : Component { }
 	public class BoxCollider : Collider { }
-	public class Renderer : Component { public bool enabled = true; public Material material = new Material(); }
 
 	public struct Ray
 	{
@@ -183,14 +158,12 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = new RaycastHit(); return false; }
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum PlayMode { StopAll }
+	public enum WrapMode { Once, Loop }
 	public class AnimationState
 	{
-		public string name;
 		public float length = 1f;
 		public float speed = 1f;
-		public float time;
 		public WrapMode wrapMode;
 	}
 	public class Animation : Behaviour
@@ -199,19 +172,13 @@ namespace UnityEngine
 		public string mPlaying;
 		public AnimationState this[string clip]
 		{
-			get { if (!mStates.TryGetValue(clip, out AnimationState s)) mStates[clip] = s = new AnimationState { name = clip }; return s; }
+			get { if (!mStates.TryGetValue(clip, out AnimationState s)) mStates[clip] = s = new AnimationState(); return s; }
 		}
-		public bool Play(string clip) { mPlaying = clip; return true; }
-		public bool Play(string clip, PlayMode mode) { return Play(clip); }
-		public void CrossFade(string clip) { Play(clip); }
-		public void CrossFade(string clip, float fade) { Play(clip); }
-		public void CrossFade(string clip, float fade, PlayMode mode) { Play(clip); }
-		public void Stop() { mPlaying = null; }
-		public bool IsPlaying(string clip) { return mPlaying == clip; }
+		public void CrossFade(string clip, float fade, PlayMode mode) { mPlaying = clip; }
 	}
 
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+	public enum iPhoneMovieControlMode { CancelOnInput }
+	public enum iPhoneMovieScalingMode { Fill }
 	public static class iPhoneUtils
 	{
 		/// <summary>The movies asked for, in order; there is no video device, so each is logged.</summary>
