@@ -123,7 +123,7 @@ public class ProfileTests : GameTest
 			UIInfo.CharacterInfoNode c = new UIInfo.CharacterInfoNode(d.mCharacterInfoTable[e.Key] as Hashtable);
 			int.Parse(new UIInfo.CharacterPriceNode(c.Price).Price);
 			new UIInfo.WeaponNode(d.mWeaponTable[c.WeaponID] as Hashtable);
-			for (int lv = 1; lv <= 5; lv++)
+			for (int lv = 0; lv <= 5; lv++)
 				int.Parse(new UIInfo.WeaponInfoNode((d.mWeaponTable[c.WeaponID] as Hashtable)["Level" + lv] as Hashtable).PriceGold);
 		}
 		foreach (DictionaryEntry e in d.mInitialPropTable)
