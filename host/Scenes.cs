@@ -54,7 +54,10 @@ public static class Scenes
 		// the tutorial's holder stays shown, its overlays hidden until a step shows one
 		foreach (Transform overlay in ui.mTutorialView.transform) overlay.gameObject.SetActive(false);
 		Engine.CreateSceneObject("GameController", typeof(GameController));
-		Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer));
+		GamePlayer player = Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer)).GetComponent<GamePlayer>();
+		// the choose and rank screens' cameras are off until their screens show them
+		player.mChooseCamera.SetActive(false);
+		player.mRankCamera.SetActive(false);
 		Engine.CreateSceneObject("UIManagerOz", typeof(UIManagerOz));
 		Engine.CreateSceneObject("AudioManager", typeof(AudioManager));
 		Engine.CreateSceneObject("GameCamera", typeof(GameCamera));
