@@ -190,8 +190,7 @@ public class GamePlayer : MonoBehaviour
 		UIInfo.CharacterInfoNode _character = new UIInfo.CharacterInfoNode(UIDataControl.getInstance.mCharacterInfoTable[_characterID] as Hashtable);
 		Hashtable _weapon = UIDataControl.getInstance.mWeaponTable[_character.WeaponID] as Hashtable;
 		string _level = (PlayerInfoData.getInstance.mPlayerInfoNode.characterInfo[_characterID] as Hashtable)["weaponLv"].ToString();
-		// 没有 Level0 的武器在 0 级时用 1 级的数值
-		UIInfo.WeaponInfoNode _weaponInfo = new UIInfo.WeaponInfoNode((_weapon["Level" + _level] ?? _weapon["Level1"]) as Hashtable);
+		UIInfo.WeaponInfoNode _weaponInfo = new UIInfo.WeaponInfoNode(_weapon["Level" + _level] as Hashtable);
 		mWeapon.mAttackCD = float.Parse(_weaponInfo.Cd);
 		mWeapon.mEnemyScoreAdd = int.Parse(_weaponInfo.EnemyScore);
 		mWeapon.mEnemyMPAdd = float.Parse(_weaponInfo.EnemyMP);
