@@ -53,6 +53,9 @@ public static class Scenes
 			child.gameObject.SetActive(child == ui.mLoginView.transform || child == ui.mUICamera.transform || child == ui.mTutorialView.transform);
 		// the tutorial's holder stays shown, its overlays hidden until a step shows one
 		foreach (Transform overlay in ui.mTutorialView.transform) overlay.gameObject.SetActive(false);
+		// the rank lists' scroll views lay out their own grids
+		ui.mRankListView.mRankListWeekView.mCenterScrollView.mGrid = ui.mRankListView.mRankListWeekView.mGrid;
+		ui.mRankListView.mRankListTotalView.mCenterScrollView.mGrid = ui.mRankListView.mRankListTotalView.mGrid;
 		Engine.CreateSceneObject("GameController", typeof(GameController));
 		GamePlayer player = Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer)).GetComponent<GamePlayer>();
 		// the choose and rank screens' cameras are off until their screens show them
