@@ -250,21 +250,24 @@ public class GameController : MonoBehaviour
 			AudioManager.SharedInstance.PlayFX(AudioManager.BllEffects.bll_get_prop);
 	}
 
-	// 障碍在前方 40 米处出现；镜头内最近的一个是攻击目标；撞上时冲刺和护盾撞碎它，抵消死亡和死亡冲刺各救一次，否则死亡
+	// 障碍（json_obstacle 中随机一行）在前方 40 米处出现；镜头内武器等级够得着的最近一个是攻击目标；
+	// 跳、滑、左转、右转越过镜头内最近的障碍；撞上时冲刺和护盾撞碎它，抵消死亡和死亡冲刺各救一次，否则死亡
 	private void updateObstacles(float _spacing)
 	{
 		if (mNextObstacle < 0f)
 			mNextObstacle = DistanceTraveled + _spacing;
 		while (DistanceTraveled + 40f >= mNextObstacle)
 		{
-			GameObject _obstacle = new GameObject("Obstacle");
+			ArrayList _rows = new ArrayList(UIDataControl.getInstance.mObstacleTable.Values);
+			UIInfo.ObstacleNode _node = new UIInfo.ObstacleNode(_rows[UnityEngine.Random.Range(0, _rows.Count)] as Hashtable);
+			GameObject _obstacle = new GameObject(_node.Name);
 			_obstacle.transform.position = new Vector3(0f, 0f, mNextObstacle);
-			_obstacle.AddComponent<Obstacle>();
+			_obstacle.AddComponent<Obstacle>().mAttackLevel = int.Parse(_node.AttackLevel);
 			mNextObstacle += _spacing;
 		}
 
 		GamePlayer _player = Player;
-		Obstacle _nearest = null;
+		Obstacle _nearest = null, _next = null;
 		foreach (Obstacle _obstacle in mObstacles.ToArray())
 		{
 			if (_obstacle.mIsBroken)
@@ -272,7 +275,9 @@ public class GameController : MonoBehaviour
 			float _ahead = _obstacle.getTransform.position.z - DistanceTraveled;
 			if (_ahead > 0f)
 			{
-				if (_ahead < 60f && (_nearest == null || _ahead < _nearest.getTransform.position.z - DistanceTraveled))
+				if (_next == null || _ahead < _next.getTransform.position.z - DistanceTraveled)
+					_next = _obstacle;
+				if (_ahead < 60f && _obstacle.mAttackLevel <= _player.mWeapon.mLevel && (_nearest == null || _ahead < _nearest.getTransform.position.z - DistanceTraveled))
 					_nearest = _obstacle;
 			}
 			else if (_player.mIsStartBoost || _player.PoofTimeLeft > 0f)
@@ -295,6 +300,11 @@ public class GameController : MonoBehaviour
 				_player.die();
 				break;
 			}
+		}
+		if (_next != null && (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.DownArrow) || Input.GetKeyDown(KeyCode.LeftArrow) || Input.GetKeyDown(KeyCode.RightArrow)))
+		{
+			_next.remove();
+			_nearest = _nearest == _next ? null : _nearest;
 		}
 		_player.mInCameraNearestObstacle = _nearest;
 	}

@@ -191,6 +191,7 @@ public class GamePlayer : MonoBehaviour
 		Hashtable _weapon = UIDataControl.getInstance.mWeaponTable[_character.WeaponID] as Hashtable;
 		string _level = (PlayerInfoData.getInstance.mPlayerInfoNode.characterInfo[_characterID] as Hashtable)["weaponLv"].ToString();
 		UIInfo.WeaponInfoNode _weaponInfo = new UIInfo.WeaponInfoNode(_weapon["Level" + _level] as Hashtable);
+		mWeapon.mLevel = int.Parse(_level);
 		mWeapon.mAttackCD = float.Parse(_weaponInfo.Cd);
 		mWeapon.mEnemyScoreAdd = int.Parse(_weaponInfo.EnemyScore);
 		mWeapon.mEnemyMPAdd = float.Parse(_weaponInfo.EnemyMP);
@@ -278,11 +279,6 @@ public class GamePlayer : MonoBehaviour
 	public void Reset()
 	{
 		unEquipSkills();
-		if (mAttackBehaviour != null)
-		{
-			Destroy(mAttackBehaviour);
-			mAttackBehaviour = null;
-		}
 		clearState();
 		CachedTransform.position = Vector3.zero;
 
@@ -300,9 +296,15 @@ public class GamePlayer : MonoBehaviour
 		}
 	}
 
+	// 卸下上一局的攻击，重玩时不叠加
 	private void clearState()
 	{
 		CancelInvoke();
+		if (mAttackBehaviour != null)
+		{
+			Destroy(mAttackBehaviour);
+			mAttackBehaviour = null;
+		}
 		IsDead = false;
 		Dying = false;
 		mIsStartBoost = false;

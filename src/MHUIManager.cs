@@ -87,6 +87,8 @@ public class MHUIManager : MHGameObject
 		// including the login request built by sendToUserCommand.
 		UIDataControl.getInstance.init ();
 		PlayerInfoData.getInstance.readPlayerInfo ();
+		// 大厅的待机角色穿上所绑定的翅膀
+		GamePlayer.SharedInstance.Reset ();
 		// The channel is read before the Umeng session starts and before the login request, since
 		// both send it as the channel id.
 		MHConstant.mUMENG_APP_CHANNEL = UnityCallAndroid.getInstance ().getAppChannel ();

@@ -14,6 +14,9 @@ public class Obstacle : MHGameObject
 	public bool mIfOnAttacking;
 	[HideInInspector]
 	public bool mIsBroken;
+	// json_obstacle 的 AttackLevel：武器等级够得着才打得掉
+	[HideInInspector]
+	public int mAttackLevel;
 
 	void Awake()
 	{

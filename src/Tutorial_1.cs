@@ -47,6 +47,7 @@ public class Tutorial_1 : MHGameObject
 
                     // 免费火球
                     (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = (int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString()) + 1).ToString();
+                    PlayerInfoData.getInstance.savePlayerInfo();
                 }
                 // The granted 5000 gold matches the upgrade cost taken in propLvUpBtn, so the
                 // guided upgrade can be afforded.

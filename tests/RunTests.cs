@@ -138,6 +138,7 @@ public class RunTests : LobbyTest
 		Assert.True(mUI.mUsePropView.gameObject.activeSelf);
 		Wait(4f);
 		Assert.True(hud.mMeter > 30);
+		Assert.Single(GamePlayer.SharedInstance.GetComponents<AttackBehaviour>());
 		DieOnAnObstacle();
 		Wait(6.5f);
 		end.back();
@@ -145,6 +146,55 @@ public class RunTests : LobbyTest
 		Assert.True(mUI.mLoginView.gameObject.activeSelf);
 		Assert.False(end.gameObject.activeSelf);
 		Assert.False(hud.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ARunLeftAloneDiesAtTheFirstObstacleItsWeaponCantBreakAndTheSettlementUploadsTheScore()
+	{
+		LoadMainScene();
+		Play();
+		GameController game = GameController.SharedInstance;
+		for (int i = 0; i < 100 && !game.IsGameOver; i++) Wait(1f);
+		Obstacle killer = game.mObstacles.Find(o => !o.mIsBroken && o.getTransform.position.z <= game.DistanceTraveled);
+		Assert.True(killer.mAttackLevel > 0);
+		Assert.True(mUI.mReviveView.gameObject.activeSelf);
+		int score = mUI.mInGameView.mTotalScore;
+		Wait(6.5f);
+		Assert.True(mUI.mSettlementView.gameObject.activeSelf);
+		mUI.mRankListView.sendToRank();
+		WaitFor(() => mUI.mRankListView.mMyRankInfo.summary_best_score == score.ToString());
+	}
+
+	[Fact]
+	public void AMovePassesTheNearestObstacleInSight()
+	{
+		LoadMainScene();
+		Play();
+		GameController game = GameController.SharedInstance;
+		WaitFor(() => game.mObstacles.Count > 0);
+		Obstacle obstacle = game.mObstacles[0];
+		Input.PressKey(KeyCode.UpArrow);
+		Wait(5f);
+		Assert.True(game.DistanceTraveled > obstacle.getTransform.position.z);
+		Assert.False(GamePlayer.SharedInstance.Dying || game.IsGameOver);
+		Assert.Equal(0, mUI.mInGameView.mObstacle);
+	}
+
+	[Fact]
+	public void TheAttackBreaksOnlyAnObstacleWhoseAttackLevelTheWeaponLevelReaches()
+	{
+		LoadMainScene();
+		(Profile.mPlayerInfoNode.characterInfo["5000"] as Hashtable)["weaponLv"] = "2";
+		Play();
+		for (int level = 2; level <= 3; level++)
+		{
+			GameObject obstacle = new GameObject("Obstacle");
+			obstacle.transform.position = new Vector3(0, 0, GameController.SharedInstance.DistanceTraveled + 15f);
+			obstacle.AddComponent<Obstacle>().mAttackLevel = level;
+			Wait(3f);
+		}
+		Assert.Equal(1, mUI.mInGameView.mObstacle);
+		Assert.True(GamePlayer.SharedInstance.IsDead);
 	}
 
 	[Fact]
@@ -177,6 +227,17 @@ public class RunTests : LobbyTest
 	}
 
 	[Fact]
+	public void AfterARestartTheLobbysModelWearsTheWingBoundToTheChosenCharacter()
+	{
+		LoadMainScene();
+		(Profile.mPlayerInfoNode.wings["1104"] as Hashtable)["BindingId"] = "5000";
+		Profile.savePlayerInfo();
+		Application.LoadLevel("MainScene");
+		Wait(1f);
+		Assert.Equal(1, GamePlayer.SharedInstance.mIdlePlayer.mWingRoot.transform.childCount);
+	}
+
+	[Fact]
 	public void ANewPlayersFirstRunShowsTheHintsThenTutorialStep7()
 	{
 		PlayerPrefs.DeleteKey("bll_tutorial_index");
@@ -185,6 +246,7 @@ public class RunTests : LobbyTest
 		Assert.NotNull(mUI.mInGameView.mTutorialObj.GetComponentInChildren<MHUISwfLoad>());
 		Wait(22f);
 		Assert.Equal(7, PlayerPrefs.GetInt("bll_tutorial_index", -1));
+		Assert.Equal("5000", Saved().gold);
 		Assert.True(GameController.SharedInstance.IsPaused);
 		Assert.True(mUI.mTutorialView.mTutorial_1.mStep1.activeInHierarchy);
 	}

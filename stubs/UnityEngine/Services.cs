@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static int frameCount { get; internal set; }
 	}
 
-	public enum KeyCode { Escape }
+	public enum KeyCode { Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 	public struct Touch
 	{
 		public Vector2 position;
