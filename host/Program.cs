@@ -1,5 +1,5 @@
 // The start: does the engine's part. Loads SplashScene, steps frames and reads typed lines:
-//   send <object> <method> [arg]   a tap on a handler
+//   send <object> <method> [arg]   a tap on a handler; a handler that takes the tapped button gets the one arg names
 //   key <KeyCode>                  a key (Escape is Android's Back)
 //   wait <seconds>                 runs the game for that long
 //   screen                         prints the active objects with their labels' text and sprites' names
@@ -59,7 +59,15 @@ public static class Program
 				case "send":
 					GameObject go = GameObject.Find(words[1]);
 					if (go == null) { output.WriteLine("no active object " + words[1]); break; }
-					go.SendMessage(words[2], words.Length > 3 ? words[3] : null, SendMessageOptions.DontRequireReceiver);
+					if (BillingCallbacks.Contains(words[2])) { output.WriteLine(words[2] + " is billing's callback, not a tap"); break; }
+					object arg = words.Length > 3 ? words[3] : null;
+					if (TakesButton(go, words[2]))
+					{
+						// the handler takes the tapped button: the typed argument names it
+						arg = arg == null ? null : Button(go.transform, words[3]);
+						if (arg == null) { output.WriteLine(words[2] + " needs an active button under " + words[1]); break; }
+					}
+					go.SendMessage(words[2], arg, SendMessageOptions.DontRequireReceiver);
 					Engine.Step(FrameTime);
 					break;
 				case "screen":
@@ -75,6 +83,27 @@ public static class Program
 			output.WriteLine("exception: " + e);
 		}
 		return !Application.isQuitting;
+	}
+
+	/// <summary>The payment callbacks the billing side alone calls once paid.</summary>
+	static readonly string[] BillingCallbacks = { "androidPaySuccess", "editorPaySuccess", "iphonePaySuccess", "paySuccess" };
+
+	static bool TakesButton(GameObject go, string method)
+	{
+		return go.GetComponents<Component>().Any(c => c.GetType().GetMethods().Any(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(GameObject)));
+	}
+
+	/// <summary>The active object of that name under t.</summary>
+	static GameObject Button(Transform t, string name)
+	{
+		foreach (Transform c in t)
+		{
+			if (!c.gameObject.activeSelf) continue;
+			if (c.gameObject.name == name) return c.gameObject;
+			GameObject found = Button(c, name);
+			if (found != null) return found;
+		}
+		return null;
 	}
 
 	/// <summary>The active objects as text, with their labels' text and sprites' names.</summary>

@@ -1,6 +1,7 @@
 // The host's scene table: each scene's root objects and components, and the list sizes its screens index.
 // Nothing else of a scene is written: the engine stand-in fills the rest with placeholders.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -56,6 +57,22 @@ public static class Scenes
 		// the rank lists' scroll views lay out their own grids
 		ui.mRankListView.mRankListWeekView.mCenterScrollView.mGrid = ui.mRankListView.mRankListWeekView.mGrid;
 		ui.mRankListView.mRankListTotalView.mCenterScrollView.mGrid = ui.mRankListView.mRankListTotalView.mGrid;
+		// what a screen shows or hides as one stands under its holder
+		Under(ui.mRankListView.mWeekRankObj, ui.mRankListView.mRankListWeekView);
+		Under(ui.mSignView.mItemsObj, ui.mSignView.mSignItems.ToArray());
+		Under(ui.mTaskView.mDayGridObj, ui.mTaskView.everydayTableView);
+		Under(ui.mTaskView.mDayTaskTableList, ui.mTaskView.mDayGridObj.transform, ui.mTaskView.mNetWorkErrorObj.transform);
+		Under(ui.mTaskView.mAchieveTaskTableList, ui.mTaskView.achieveTableView);
+		Under(ui.mShopView.mGoldView, ui.mShopView.mGoldItems.Select(item => item.transform).ToArray());
+		Under(ui.mRunPartyView.mBoxTips, ui.mRunPartyView.mBoxTipsLab);
+		Under(ui.mReviveView.mTopPanel, ui.mReviveView.mTaskNameLab, ui.mReviveView.mPlanTxtLab, ui.mReviveView.mProgressSp, ui.mReviveView.mAwardNumberSp, ui.mReviveView.mAwardNumberLab);
+		Under(ui.mEggFrenzyShow.mRewardObj, ui.mEggFrenzyShow.mItemSp, ui.mEggFrenzyShow.mContentLab);
+		// the buttons whose handlers tell them apart by name
+		Buttons(ui.mSignView.mMiddlePanelObj, "Buy1Btn", "Buy10Btn");
+		Buttons(ui.mNightSkyKitView.gameObject, "LeftArrowBtn", "RightArrowBtn");
+		for (int i = 0; i < ui.mIntensifyView.mCheckboxList.Count; i++) ui.mIntensifyView.mCheckboxList[i].gameObject.name = "Checkbox" + (i + 1);
+		MHUIRunPartyView party = ui.mRunPartyView;
+		foreach (GameObject box in new[] { party.mBox1, party.mBox2, party.mBox3, party.mBlackBox1, party.mBlackBox2, party.mBlackBox3 }) box.name = box.name.Substring(1);
 		Engine.CreateSceneObject("GameController", typeof(GameController));
 		GamePlayer player = Engine.CreateSceneObject("GamePlayer", typeof(GamePlayer)).GetComponent<GamePlayer>();
 		// the choose and rank screens' cameras are off until their screens show them
@@ -64,5 +81,15 @@ public static class Scenes
 		Engine.CreateSceneObject("UIManagerOz", typeof(UIManagerOz));
 		Engine.CreateSceneObject("AudioManager", typeof(AudioManager));
 		Engine.CreateSceneObject("GameCamera", typeof(GameCamera));
+	}
+
+	static void Under(GameObject holder, params Component[] parts)
+	{
+		foreach (Component part in parts) part.transform.parent = holder.transform;
+	}
+
+	static void Buttons(GameObject screen, params string[] names)
+	{
+		foreach (string name in names) Engine.CreateSceneObject(name).transform.parent = screen.transform;
 	}
 }

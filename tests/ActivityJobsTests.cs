@@ -53,8 +53,8 @@ public class ActivityJobsTests : LobbyTest
 		login.getAward();
 		Assert.Equal("500", party.mGoldNumLab.text);
 		Assert.Equal("500", Saved().gold);
-		party.getBoxAward(party.mBox1);
-		party.getBoxAward(party.mBox1);
+		Type("send mRunPartyView getBoxAward Box1");
+		Type("send mRunPartyView getBoxAward Box1");
 		UIInfo.PlayerInfoNode me = Saved();
 		int props = 0;
 		foreach (string id in new[] { "1000", "1001", "1002" }) props += int.Parse((me.prop[id] as System.Collections.Hashtable)["Number"].ToString());
@@ -80,6 +80,7 @@ public class ActivityJobsTests : LobbyTest
 		Assert.Equal("x10000", my.mAwardItem2.mAwardNumberLab.text);
 		rank.checkTotalView();
 		Assert.Single(rank.mRankListTotalView.mRankListItems);
+		Assert.False(rank.mRankListWeekView.gameObject.activeInHierarchy);
 
 		my.mAwardItem1.getAward();
 		WaitFor(() => !my.mAwardItem1.gameObject.activeSelf);

@@ -97,12 +97,11 @@ public class LobbyJobsTests : LobbyTest
 		Assert.Equal("1天", sign.mCanBuqianDaysLable.text);
 		sign.mSignItems[1].signed();
 		Assert.True(mUI.mRetroactiveCardDialog.activeSelf);
-		GameObject buy1 = new GameObject("Buy1Btn");
-		sign.buySignCard(buy1);
+		Type("send mSignView buySignCard Buy1Btn");
 		Assert.Equal("金币不足！是否前往商城购买？", mUI.mGameTipsView.mContentLab.text);
 		mUI.mGameTipsView.closeDialog();
 		PlayerInfoData.getInstance.mPlayerInfoNode.gold = "500";
-		sign.buySignCard(buy1);
+		Type("send mSignView buySignCard Buy1Btn");
 		Assert.Equal("1张", sign.mSurplusBuqianCardsLable.text);
 		Assert.Equal("0", Saved().gold);
 		mUI.showRetroactiveCardDialog(false);

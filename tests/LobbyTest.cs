@@ -43,6 +43,14 @@ public abstract class LobbyTest : GameTest
 		Wait(3f);
 	}
 
+	/// <summary>A typed line of the start; what it printed.</summary>
+	protected static string Type(string line)
+	{
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		Program.Command(line, output);
+		return output.ToString();
+	}
+
 	/// <summary>The profile as saved.</summary>
 	protected static UIInfo.PlayerInfoNode Saved()
 	{

@@ -179,6 +179,9 @@ public class ShopJobsTests : LobbyTest
 		Assert.Equal("300", kit.mGoldNumLab.text);
 		Assert.Equal("20个天使碎片", kit.mNeedFragmentLab.text);	// 1101
 		Assert.Equal("当前： 25 / 20", kit.mCurrentFragmentLab.text);
+		Type("send mNightSkyKitView clickArrow RightArrowBtn");
+		Assert.Equal("20个恶魔碎片", kit.mNeedFragmentLab.text);
+		Type("send mNightSkyKitView clickArrow LeftArrowBtn");
 
 		kit.exchange();
 		Assert.Equal("5", Saved.angelWings);
@@ -220,6 +223,7 @@ public class ShopJobsTests : LobbyTest
 		int before = Rewards();
 		Android.mPending.Clear();
 		wheel.buy2RMBCount();
+		Assert.Contains("not a tap", Type("send mLuckTurnTableView androidPaySuccess"));
 		Wait(8f);
 		Assert.Equal(before, Rewards());
 		Android.markPaid();
