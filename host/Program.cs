@@ -59,7 +59,7 @@ public static class Program
 				case "send":
 					GameObject go = GameObject.Find(words[1]);
 					if (go == null) { output.WriteLine("no active object " + words[1]); break; }
-					if (BillingCallbacks.Contains(words[2])) { output.WriteLine(words[2] + " is billing's callback, not a tap"); break; }
+					if (BillingCallbacks.Contains(words[2])) { output.WriteLine(words[2] + " is not a tap: only a paid price reaches it"); break; }
 					object arg = words.Length > 3 ? words[3] : null;
 					if (TakesButton(go, words[2]))
 					{
@@ -85,8 +85,8 @@ public static class Program
 		return !Application.isQuitting;
 	}
 
-	/// <summary>The payment callbacks the billing side alone calls once paid.</summary>
-	static readonly string[] BillingCallbacks = { "androidPaySuccess", "editorPaySuccess", "iphonePaySuccess", "paySuccess" };
+	/// <summary>The payment callbacks the billing side alone calls once paid, and the grants that only they and a paid price reach.</summary>
+	static readonly string[] BillingCallbacks = { "androidPaySuccess", "editorPaySuccess", "iphonePaySuccess", "paySuccess", "buySuccess", "startTurn", "draw6Rewards", "Resurrect" };
 
 	static bool TakesButton(GameObject go, string method)
 	{
