@@ -50,8 +50,8 @@ public class MHUIScoreTaskView : MHGameObject {
                 UIInfo.GradeNode gradeNode = new UIInfo.GradeNode(element.Value as Hashtable);
                 if(gradeNode.TaskID.Equals(integralTaskNode.Id))
                 {
-                    // Grade "1501" is not offered again to a player whose gradeLv is already "1".
-                    if (gradeNode.Id.Equals("1501") && PlayerInfoData.getInstance.mPlayerInfoNode.gradeLv.Equals("1"))
+                    // A grade ("1501" is grade 1) is not offered to a player whose gradeLv is already at or above it.
+                    if (int.Parse(gradeNode.Id) - 1500 <= int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gradeLv))
                     {
                         return;
                     }

@@ -18,16 +18,14 @@ public class TaskTableView : MHGameObject
 				_row = new GameObject(_info.mId).transform;
 				_row.parent = getTransform;
 				_row.gameObject.AddComponent<UILabel>();
+				_row.gameObject.AddComponent<TaskTableItem>();
 				GameObject _state = new GameObject("State");
 				_state.transform.parent = _row;
 				_state.AddComponent<UISprite>();
 			}
 			_row.localPosition = new Vector3(0, -100 * i, 0);
-			Hashtable _condition = _info.mConditions[0] as Hashtable;
-			Hashtable _progress = _info.mStates[0] as Hashtable;
-			_row.GetComponent<UILabel>().text = _info.mName + " " + _progress["Goal"] + "/" + _condition["Number"];
-			// 0 进行中，1 已完成
-			_row.Find("State").GetComponent<UISprite>().spriteName = "0".Equals(_progress["isFinish"].ToString()) ? "doing" : "finish";
+			_row.GetComponent<TaskTableItem>().mTaskInfo = _info;
+			_row.GetComponent<TaskTableItem>().updateView();
 		}
 	}
 }

@@ -1,8 +1,9 @@
 using System.Collections;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Task progress from the profile and the task tables.</summary>
-public class TaskTests : GameTest
+public class TaskTests : LobbyTest
 {
 	static Hashtable DailyTask(string id)
 	{
@@ -45,5 +46,42 @@ public class TaskTests : GameTest
 		Assert.Equal("0", DailyTask("6003")["isFinish"]);
 		Assert.Equal("0", DailyTask("6003")["Goal"]);
 		Assert.Equal("0", PlayerInfoData.getInstance.mPlayerInfoNode.todayRunTimes);
+	}
+
+	[Fact]
+	public void ClaimingAFinishedDailyTaskPaysItsAwardOnceAndPutsTheBadgeOut()
+	{
+		LoadMainScene();
+		// 6006: use 2 props, 200 gold
+		TaskControl.getInstance.updateTask(TaskInfo.Category.Day, "47", 2);
+		mUI.showLoginView(true);
+		Assert.True(mUI.mLoginView.mTipsObj.activeSelf);
+		Open("showTask");
+		Transform list = mUI.mTaskView.everydayTableView.transform;
+		foreach (string id in new[] { "6006", "6006", "6001" })
+			list.Find(id).SendMessage("getAward");
+		Assert.Equal("200", mUI.mTaskView.mGoldNum.text);
+		Assert.Equal("got", list.Find("6006/State").GetComponent<UISprite>().spriteName);
+		Assert.False(mUI.mLoginView.mTipsObj.activeSelf);
+		Assert.Equal("200", Saved().gold);
+		Assert.Equal("2", DailyTask("6006")["isFinish"]);
+		Assert.Equal("0", DailyTask("6001")["isFinish"]);
+	}
+
+	[Fact]
+	public void OpeningTheIntegralTabTwiceWithTask2DoneGrantsGrade2Once()
+	{
+		LoadMainScene();
+		PlayerInfoData.getInstance.mPlayerInfoNode.gradeLv = "1";
+		Hashtable task = PlayerInfoData.getInstance.mPlayerInfoNode.integralTask;
+		task["Id"] = "2";
+		foreach (Hashtable step in task["Task"] as ArrayList) step["isFinish"] = "1";
+		Open("showTask");
+		mUI.mTaskView.ShowIntegralTaskView();
+		mUI.mGradeDialog.closeDialog();
+		mUI.mTaskView.ShowIntegralTaskView();
+		Assert.False(mUI.mGradeDialog.gameObject.activeSelf);
+		Assert.Equal("2", Saved().gradeLv);
+		Assert.Equal("2000", Saved().gold);
 	}
 }
