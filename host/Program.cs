@@ -19,7 +19,7 @@ public static class Program
 		Console.OutputEncoding = Encoding.UTF8;
 		Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "persistent");
 		Engine.LevelLeaving = level => Console.Write(Screen());
-		Start();
+		Start(Environment.GetEnvironmentVariable("GAME_SERVER_DATA") ?? Path.Combine(AppContext.BaseDirectory, "gameserver.json"));
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -28,11 +28,11 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>Registers the scene table and loads the first scene.</summary>
-	public static void Start()
+	/// <summary>Registers the scene table and loads the first scene; the server keeps its players in the data file (none: in memory).</summary>
+	public static void Start(string serverData = null)
 	{
 		Engine.Reset();
-		GameServer.Start(MHConstant.mSERVER_URL);
+		GameServer.Start(MHConstant.mSERVER_URL, serverData);
 		Scenes.Register();
 		Application.LoadLevel("SplashScene");
 		Engine.Step(FrameTime);

@@ -92,6 +92,7 @@ public class LobbyJobsTests : LobbyTest
 		Assert.False(sign.gameObject.activeSelf);
 
 		mNow = mNow.AddDays(2);
+		mServer.Stop();
 		LoadMainScene();
 		sign = mUI.mSignView;
 		Assert.Equal("1天", sign.mCanBuqianDaysLable.text);
@@ -124,6 +125,7 @@ public class LobbyJobsTests : LobbyTest
 		LoadMainScene();
 		Assert.False(mUI.mNoticeView.gameObject.activeSelf);
 		Claim(1);
+		mServer.Stop();
 		LoadMainScene();
 		MHUINoticeView notice = mUI.mNoticeView;
 		Assert.True(notice.mUniWebView.mIsShowing);

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>MainScene as the start loads it, with the server stand-in on a free port and a clock of the test's own.</summary>
+/// <summary>MainScene as the start loads it, with the server stand-in on a free port, its data file in the test's folder and a clock of the test's own.</summary>
 public abstract class LobbyTest : GameTest
 {
 	readonly string mDefaultUrl = MHConstant.mSERVER_URL;
@@ -23,7 +23,7 @@ public abstract class LobbyTest : GameTest
 
 	protected void StartServer()
 	{
-		mServer = GameServer.Start(MHConstant.mSERVER_URL);
+		mServer = GameServer.Start(MHConstant.mSERVER_URL, System.IO.Path.Combine(mDataPath, "server.json"));
 		mServer.mClock = () => mNow;
 	}
 

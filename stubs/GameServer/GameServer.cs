@@ -1,11 +1,15 @@
 // Stand-in for the game server: a small HTTP server on 127.0.0.1 (MHConstant.mSERVER_URL). Each POST carries a
 // RequestCommand and its command id (header Command-Id); the reply is a ResponseCommand holding the Header, the
-// login's UserCommand and the encoded reply, computed from the player's state kept in memory by access key.
+// login's UserCommand and the encoded reply, computed from the player's state kept by access key, in memory or in
+// a file (GAME_SERVER_DATA in the host) read at the start and written after each request. A GET answers the notice
+// page, notice.html beside this file. The server's date is the setting GAME_SERVER_DATE (yyyy-MM-dd, today if unset).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text.Json;
 using System.Threading.Tasks;
 using com.cysato.game.balala3d.protoc;
 using ProtoBuf;
@@ -28,23 +32,35 @@ public class GameServer
 
 	static GameServer sRunning;
 	readonly HttpListener mListener = new HttpListener();
-	readonly Dictionary<string, Player> mPlayers = new Dictionary<string, Player>();
-	readonly Dictionary<string, string> mOrders = new Dictionary<string, string>();
+	static readonly JsonSerializerOptions sJson = new JsonSerializerOptions { IncludeFields = true };
+	Dictionary<string, Player> mPlayers = new Dictionary<string, Player>();
+	Dictionary<string, string> mOrders = new Dictionary<string, string>();
 	public readonly string mUrl;
-	// the server's clock; tests may set it
-	public Func<DateTime> mClock = () => DateTime.Now;
+	readonly string mDataFile;
+	// the server's clock: GAME_SERVER_DATE at this time of day, or now; tests may set it
+	public Func<DateTime> mClock = () =>
+	{
+		string date = Environment.GetEnvironmentVariable("GAME_SERVER_DATE");
+		return string.IsNullOrEmpty(date) ? DateTime.Now : DateTime.ParseExact(date, "yyyy-MM-dd", CultureInfo.InvariantCulture) + DateTime.Now.TimeOfDay;
+	};
 
-	GameServer(string url) { mUrl = url; }
+	GameServer(string url, string dataFile) { mUrl = url; mDataFile = dataFile; }
 
 	/// <summary>For tests only: the 360 order is paid.</summary>
-	public void markPaid(string billNo) { lock (this) mOrders[billNo] = "1"; }
+	public void markPaid(string billNo) { lock (this) { mOrders[billNo] = "1"; Save(); } }
 
-	/// <summary>Starts the server on the url (or gives the one running there).</summary>
-	public static GameServer Start(string url)
+	/// <summary>Starts the server on the url (or gives the one running there), with its players from the data file (none: in memory).</summary>
+	public static GameServer Start(string url, string dataFile = null)
 	{
 		if (sRunning != null && sRunning.mUrl == url) return sRunning;
 		if (sRunning != null) sRunning.Stop();
-		GameServer server = new GameServer(url);
+		GameServer server = new GameServer(url, dataFile);
+		if (dataFile != null && File.Exists(dataFile))
+		{
+			var data = JsonSerializer.Deserialize<Tuple<Dictionary<string, Player>, Dictionary<string, string>>>(File.ReadAllText(dataFile), sJson);
+			server.mPlayers = data.Item1;
+			server.mOrders = data.Item2;
+		}
 		try
 		{
 			server.mListener.Prefixes.Add(url);
@@ -58,6 +74,13 @@ public class GameServer
 		sRunning = server;
 		Task.Run(server.Serve);
 		return server;
+	}
+
+	void Save()
+	{
+		if (mDataFile == null) return;
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(mDataFile)));
+		File.WriteAllText(mDataFile, JsonSerializer.Serialize(Tuple.Create(mPlayers, mOrders), sJson));
 	}
 
 	public void Stop()
@@ -78,8 +101,12 @@ public class GameServer
 				MemoryStream body = new MemoryStream();
 				ctx.Request.InputStream.CopyTo(body);
 				byte[] reply;
-				if (ctx.Request.HttpMethod == "GET") reply = System.Text.Encoding.UTF8.GetBytes("<html><body></body></html>");	// the notice board's page
-				else lock (this) reply = Handle(int.Parse(ctx.Request.Headers["Command-Id"]), Serializer.Deserialize<RequestCommand>(new MemoryStream(body.ToArray())));
+				if (ctx.Request.HttpMethod == "GET") reply = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "GameServer", "notice.html"));	// the notice board's page
+				else lock (this)
+				{
+					reply = Handle(int.Parse(ctx.Request.Headers["Command-Id"]), Serializer.Deserialize<RequestCommand>(new MemoryStream(body.ToArray())));
+					Save();
+				}
 				ctx.Response.OutputStream.Write(reply, 0, reply.Length);
 			}
 			catch (Exception e)

@@ -1,6 +1,9 @@
 // Stand-in for UniWebView (the native web view plug-in): keeps its url, fetches the page on Load and
-// raises OnLoadComplete when the fetch ends; Show asks for the insets and shows, Hide hides.
+// raises OnLoadComplete when the fetch ends; Show asks for the insets, shows and prints the url and the page's text,
+// Hide hides.
+using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public enum UniWebViewOrientation { Portrait, LandScape }
@@ -34,6 +37,7 @@ public class UniWebView : MonoBehaviour
 	public bool mIsShowing;
 	public UniWebViewEdgeInsets mInsets;
 	WWW mLoading;
+	string mPage = "";
 
 	public void CleanCache() { }
 	public void SetShowSpinnerWhenLoading(bool show) { }
@@ -45,6 +49,7 @@ public class UniWebView : MonoBehaviour
 		if (mLoading == null || !mLoading.isDone) return;
 		WWW done = mLoading;
 		mLoading = null;
+		mPage = done.text;
 		if (OnLoadComplete != null) OnLoadComplete(this, done.error == null, done.error);
 	}
 
@@ -53,6 +58,7 @@ public class UniWebView : MonoBehaviour
 		if (InsetsForScreenOreitation != null)
 			mInsets = InsetsForScreenOreitation(this, Screen.width < Screen.height ? UniWebViewOrientation.Portrait : UniWebViewOrientation.LandScape);
 		mIsShowing = true;
+		Console.WriteLine("web view " + url + ": " + Regex.Replace(Regex.Replace(mPage, "<[^>]*>", " "), @"\s+", " ").Trim());
 	}
 
 	public void Hide() { mIsShowing = false; }
