@@ -92,17 +92,17 @@ public class LobbyJobsTests : LobbyTest
 		Assert.False(sign.gameObject.activeSelf);
 
 		mNow = mNow.AddDays(2);
+		mServer.Stop();
 		LoadMainScene();
 		sign = mUI.mSignView;
 		Assert.Equal("1天", sign.mCanBuqianDaysLable.text);
 		sign.mSignItems[1].signed();
 		Assert.True(mUI.mRetroactiveCardDialog.activeSelf);
-		GameObject buy1 = new GameObject("Buy1Btn");
-		sign.buySignCard(buy1);
+		Type("send mSignView buySignCard Buy1Btn");
 		Assert.Equal("金币不足！是否前往商城购买？", mUI.mGameTipsView.mContentLab.text);
 		mUI.mGameTipsView.closeDialog();
 		PlayerInfoData.getInstance.mPlayerInfoNode.gold = "500";
-		sign.buySignCard(buy1);
+		Type("send mSignView buySignCard Buy1Btn");
 		Assert.Equal("1张", sign.mSurplusBuqianCardsLable.text);
 		Assert.Equal("0", Saved().gold);
 		mUI.showRetroactiveCardDialog(false);
@@ -124,6 +124,7 @@ public class LobbyJobsTests : LobbyTest
 		LoadMainScene();
 		Assert.False(mUI.mNoticeView.gameObject.activeSelf);
 		Claim(1);
+		mServer.Stop();
 		LoadMainScene();
 		MHUINoticeView notice = mUI.mNoticeView;
 		Assert.True(notice.mUniWebView.mIsShowing);
