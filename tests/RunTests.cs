@@ -189,9 +189,9 @@ public class RunTests : LobbyTest
 		for (int level = 2; level <= 3; level++)
 		{
 			GameObject obstacle = new GameObject("Obstacle");
-			obstacle.transform.position = new Vector3(0, 0, GameController.SharedInstance.DistanceTraveled + 15f);
+			obstacle.transform.position = new Vector3(0, 0, GameController.SharedInstance.DistanceTraveled + 20f - 5 * level);
 			obstacle.AddComponent<Obstacle>().mAttackLevel = level;
-			Wait(3f);
+			Wait(level - 1);
 		}
 		Assert.Equal(1, mUI.mInGameView.mObstacle);
 		Assert.True(GamePlayer.SharedInstance.IsDead);
