@@ -8,12 +8,6 @@ using Xunit;
 /// <summary>The lobby and the screens over it, through MainScene as the start loads it.</summary>
 public class LobbyJobsTests : LobbyTest
 {
-	static UIInfo.PlayerInfoNode Saved()
-	{
-		PlayerInfoData.getInstance.readPlayerInfo();
-		return PlayerInfoData.getInstance.mPlayerInfoNode;
-	}
-
 	[Fact]
 	public void TheLobbySlidesInWithItsBadgesAnimatesItsButtonsInTurnAndBackExits()
 	{

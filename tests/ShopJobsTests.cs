@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>The lobby's shop screens: characters, weapon upgrade, gold packs, props, wings, the lucky wheel.</summary>
 public class ShopJobsTests : LobbyTest
 {
-	static UIInfo.PlayerInfoNode Saved { get { PlayerInfoData.getInstance.readPlayerInfo(); return PlayerInfoData.getInstance.mPlayerInfoNode; } }
 	static UnityPlayerActivity Android { get { return UnityPlayer.currentActivity; } }
 
 	static void SetGold(int gold)
@@ -18,7 +17,7 @@ public class ShopJobsTests : LobbyTest
 	/// <summary>All that a wheel reward can add to, each by the reward's Number.</summary>
 	static int Rewards()
 	{
-		UIInfo.PlayerInfoNode p = Saved;
+		UIInfo.PlayerInfoNode p = Saved();
 		int sum = int.Parse(p.signCardCount) + int.Parse(p.gold) + int.Parse(p.resurrectionCoin) + int.Parse(p.angelWings) + int.Parse(p.devilWings);
 		foreach (DictionaryEntry e in p.prop) sum += int.Parse((e.Value as Hashtable)["Number"].ToString());
 		return sum;
@@ -46,11 +45,11 @@ public class ShopJobsTests : LobbyTest
 		choose.showMeixue();
 		Assert.Equal("20000", choose.mBuyNumLab.text);
 		choose.buyCharacter();
-		Assert.Equal("5000", Saved.gold);
-		Assert.Equal("1", (Saved.characterInfo["5001"] as Hashtable)["isHad"]);
+		Assert.Equal("5000", Saved().gold);
+		Assert.Equal("1", (Saved().characterInfo["5001"] as Hashtable)["isHad"]);
 
 		choose.playGame();
-		Assert.Equal("5001", Saved.characterID);
+		Assert.Equal("5001", Saved().characterID);
 		Assert.Equal("on_high_lable", choose.mGoSp.spriteName);
 
 		choose.showXiaolan();
@@ -58,9 +57,9 @@ public class ShopJobsTests : LobbyTest
 		Android.mPending.Clear();
 		choose.buyCharacter();
 		Wait(1f);
-		Assert.Equal("0", (Saved.characterInfo["5003"] as Hashtable)["isHad"]);
+		Assert.Equal("0", (Saved().characterInfo["5003"] as Hashtable)["isHad"]);
 		Android.markPaid();
-		Assert.Equal("1", (Saved.characterInfo["5003"] as Hashtable)["isHad"]);
+		Assert.Equal("1", (Saved().characterInfo["5003"] as Hashtable)["isHad"]);
 
 		choose.back();
 		AssertBackInLobby(choose);
@@ -80,8 +79,8 @@ public class ShopJobsTests : LobbyTest
 		Assert.Equal("1000", weapon.mUseGoldLab.text);
 
 		weapon.goldBuyUpgrade();
-		Assert.Equal("500", Saved.gold);
-		Assert.Equal("1", (Saved.characterInfo["5000"] as Hashtable)["weaponLv"]);
+		Assert.Equal("500", Saved().gold);
+		Assert.Equal("1", (Saved().characterInfo["5000"] as Hashtable)["weaponLv"]);
 		Wait(3f);
 		Assert.Equal("2000", weapon.mUseGoldLab.text);
 		Assert.True(weapon.mStars[0].enabled);
@@ -89,9 +88,9 @@ public class ShopJobsTests : LobbyTest
 		Android.mPending.Clear();
 		weapon.rmbBuyUpgrade();
 		Wait(1f);
-		Assert.Equal("1", (Saved.characterInfo["5000"] as Hashtable)["weaponLv"]);
+		Assert.Equal("1", (Saved().characterInfo["5000"] as Hashtable)["weaponLv"]);
 		Android.markPaid();
-		Assert.Equal("5", (Saved.characterInfo["5000"] as Hashtable)["weaponLv"]);
+		Assert.Equal("5", (Saved().characterInfo["5000"] as Hashtable)["weaponLv"]);
 
 		weapon.back();
 		Wait(3f);
@@ -119,10 +118,10 @@ public class ShopJobsTests : LobbyTest
 		Android.mPending.Clear();
 		shop.mGoldItems[2].GetComponent<GoldConfigurationShow>().buyGold();	// 3003: 7000 gold and one draw
 		Wait(1f);
-		Assert.Equal("100", Saved.gold);
+		Assert.Equal("100", Saved().gold);
 		Android.markPaid();
-		Assert.Equal("7100", Saved.gold);
-		Assert.Equal("1", Saved.luckDrawCount);
+		Assert.Equal("7100", Saved().gold);
+		Assert.Equal("1", Saved().luckDrawCount);
 		Assert.Equal("7100", shop.mGoldNum.text);
 
 		shop.back();
@@ -150,18 +149,18 @@ public class ShopJobsTests : LobbyTest
 		Android.mPending.Clear();
 		items[1].propLvUpBtn();
 		Wait(1f);
-		Assert.Equal("0", Saved.resurrectionCoin);
+		Assert.Equal("0", Saved().resurrectionCoin);
 		Android.markPaid();
-		Assert.Equal("5", Saved.resurrectionCoin);
+		Assert.Equal("5", Saved().resurrectionCoin);
 
 		items[2].propLvUpBtn();
-		Assert.Equal("5", Saved.angelWings);
-		Assert.Equal("1000", Saved.gold);
+		Assert.Equal("5", Saved().angelWings);
+		Assert.Equal("1000", Saved().gold);
 
 		Assert.Equal("1000", lvs[0].mLvUpPriceLab.text);
 		lvs[0].propLvUpBtn();
-		Assert.Equal("0", Saved.gold);
-		Assert.Equal("1", (Saved.store["4003"] as Hashtable)["Level"].ToString());
+		Assert.Equal("0", Saved().gold);
+		Assert.Equal("1", (Saved().store["4003"] as Hashtable)["Level"].ToString());
 		Assert.Equal("Lv1", lvs[0].mLvALab.text);
 		Assert.Equal("2000", lvs[0].mLvUpPriceLab.text);
 	}
@@ -184,11 +183,11 @@ public class ShopJobsTests : LobbyTest
 		Type("send mNightSkyKitView clickArrow LeftArrowBtn");
 
 		kit.exchange();
-		Assert.Equal("5", Saved.angelWings);
-		Assert.Equal("1", (Saved.wings["1101"] as Hashtable)["Have"]);
+		Assert.Equal("5", Saved().angelWings);
+		Assert.Equal("1", (Saved().wings["1101"] as Hashtable)["Have"]);
 		Assert.True(kit.mRemindEquipDialog.activeSelf);
 		kit.clickConfirmRemindEquipDialog();
-		Assert.Equal("5000", (Saved.wings["1101"] as Hashtable)["BindingId"]);
+		Assert.Equal("5000", (Saved().wings["1101"] as Hashtable)["BindingId"]);
 		Transform wingRoot = GamePlayer.SharedInstance.mIdlePlayer.mWingRoot.transform;
 		Assert.Equal(1, wingRoot.childCount);
 
@@ -199,7 +198,7 @@ public class ShopJobsTests : LobbyTest
 		Assert.False(meixue.mIsSelect);
 		Assert.False(picker.mList[2].gameObject.activeSelf);
 		meixue.onClickSelect();
-		Assert.Equal("5001", (Saved.wings["1101"] as Hashtable)["BindingId"]);
+		Assert.Equal("5001", (Saved().wings["1101"] as Hashtable)["BindingId"]);
 		Assert.False(picker.gameObject.activeSelf);
 		Assert.Equal("meixue_icon", kit.mIconSp.spriteName);
 		Engine.Step(Program.FrameTime);
@@ -263,11 +262,11 @@ public class ShopJobsTests : LobbyTest
 		// the Android side checks the order after the 360 payment screen, before and after it is paid
 		pack.sendToCheck360Order();
 		WaitFor(() => GameObject.Find("RotateLoading") == null);
-		Assert.Equal("0", Saved.gold);
+		Assert.Equal("0", Saved().gold);
 		mServer.markPaid(bill);
 		pack.sendToCheck360Order();
 		WaitFor(() => GameObject.Find("RotateLoading") == null);
-		Assert.Equal("7000", Saved.gold);
+		Assert.Equal("7000", Saved().gold);
 		Assert.Equal("{}", PlayerPrefs.GetString("360_order", string.Empty));
 	}
 }
