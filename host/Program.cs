@@ -86,7 +86,7 @@ public static class Program
 	}
 
 	/// <summary>The payment callbacks the billing side alone calls once paid, and the grants that only they and a paid price reach.</summary>
-	static readonly string[] BillingCallbacks = { "androidPaySuccess", "editorPaySuccess", "iphonePaySuccess", "paySuccess", "buySuccess", "startTurn", "draw6Rewards", "Resurrect" };
+	static readonly string[] BillingCallbacks = { "androidPaySuccess", "editorPaySuccess", "iphonePaySuccess", "paySuccess", "buySuccess", "startTurn", "draw6Rewards", "getReword", "give6Reward", "Resurrect" };
 
 	static bool TakesButton(GameObject go, string method)
 	{

@@ -223,6 +223,7 @@ public class ShopJobsTests : LobbyTest
 		Android.mPending.Clear();
 		wheel.buy2RMBCount();
 		Assert.Contains("not a tap", Type("send mLuckTurnTableView androidPaySuccess"));
+		Assert.Contains("not a tap", Type("send mLuckTurnTableView getReword"));
 		Wait(8f);
 		Assert.Equal(before, Rewards());
 		Android.markPaid();
