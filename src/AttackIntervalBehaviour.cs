@@ -101,8 +101,9 @@ public class AttackIntervalBehaviour : AttackBehaviour {
 			
 			float _time = GamePlayer.SharedInstance.AnimateObject["Attack01"].length;
 			float _speed  = GamePlayer.SharedInstance.AnimateObject["Attack01"].speed;
-			// Waits 40% of clip length times speed, e.g. a 1.0 s clip at speed 1 waits 0.4 s.
-			float _currentTime = _time * _speed;
+			// Waits 40% of the clip's play time, its length over its speed, e.g. a 1.0 s clip at
+			// speed 2 waits 0.2 s.
+			float _currentTime = _time / _speed;
 			
 			yield return new WaitForSeconds(_currentTime * 0.4f);
 			

@@ -29,7 +29,7 @@ public class MHUIGradeDialog : MHGameObject {
 
 		mAwardIcon1.spriteName = "add_gold";
 		
-		mAwardLab1.text = "结算+" + float.Parse(node1.Number) * 100 + "%";
+		mAwardLab1.text = "结算+" + float.Parse(node1.Number, System.Globalization.CultureInfo.InvariantCulture) * 100 + "%";
 
 		mAwardIcon2.spriteName = "gold_icon";
 		

@@ -49,8 +49,8 @@ public class MHUINightSkyKitIconItem : MHGameObject
 				}
 			}
 			// If the set is moving away from the character now on display, that character's wing
-			// models are removed.
-			if ( ( PlayerInfoData.getInstance.mPlayerInfoNode.wings [ mWingId ] as Hashtable ) [ "BindingId" ].ToString ().Equals ( PlayerInfoData.getInstance.mPlayerInfoNode.characterID ) ) {
+			// models are removed, when an idle player wears them.
+			if ( ( PlayerInfoData.getInstance.mPlayerInfoNode.wings [ mWingId ] as Hashtable ) [ "BindingId" ].ToString ().Equals ( PlayerInfoData.getInstance.mPlayerInfoNode.characterID ) && GamePlayer.SharedInstance.mIdlePlayer != null ) {
 				for ( int i = 0; i < GamePlayer.SharedInstance.mIdlePlayer.mWingRoot.transform.childCount; i++ ) {
 					GameObject wings = GamePlayer.SharedInstance.mIdlePlayer.mWingRoot.transform.GetChild ( i ).gameObject;
 					if ( wings != null ) {

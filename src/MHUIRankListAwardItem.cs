@@ -121,13 +121,16 @@ public class MHUIRankListAwardItem : MHGameObject {
 	}
 	
 	/// <summary>
-	/// The prize is granted locally before the response is read, so a null or wrong-typed response
-	/// throws after the gold was already saved.
+	/// The prize is granted only when the reply holds the player's rank info and no longer offers
+	/// the award that the view offered: a refused claim, or one claimed already, grants nothing.
 	/// </summary>
 	public void receiveFromAward(object _object){
-		//领取奖励
-		giveAward();
 		com.cysato.game.balala3d.protoc.ResponseRank mResponseRank = _object as com.cysato.game.balala3d.protoc.ResponseRank;
+		if(mResponseRank == null || mResponseRank.selfRankInfo == null || mResponseRank.selfRankInfo.userid == null || mResponseRank.selfRankInfo.name == null){
+			RotateLoadingControl.getInstance.removeWithKey(SendPro.mRANK_AWARD_ID);
+			return;
+		}
+		UIInfo.MyRankInfo shown = MHUIManager.mSharedInstance.mRankListView.mMyRankInfo;
 		Hashtable selfInfo = new Hashtable();
 		selfInfo.Add("name",mResponseRank.selfRankInfo.name);
 		selfInfo.Add("role_id",mResponseRank.selfRankInfo.role_id);
@@ -139,8 +142,11 @@ public class MHUIRankListAwardItem : MHGameObject {
 		selfInfo.Add("mySummaryAward",mResponseRank.selfRankInfo.mySummaryAward);
 		selfInfo.Add("myWeekAward",mResponseRank.selfRankInfo.myWeekAward);
 		MHUIManager.mSharedInstance.mRankListView.mMyRankInfo = new UIInfo.MyRankInfo(selfInfo);	
+		//领取奖励
+		if(mRank.Equals(mRankType == 0 ? shown.myWeekAward : shown.mySummaryAward) && !mRank.Equals("" + (mRankType == 0 ? mResponseRank.selfRankInfo.myWeekAward : mResponseRank.selfRankInfo.mySummaryAward))){
+			giveAward();
+		}
 		MHUIManager.mSharedInstance.mRankListView.checkMyView();
-		// The spinner is only removed on success; an exception above leaves it showing.
 		RotateLoadingControl.getInstance.removeWithKey(SendPro.mRANK_AWARD_ID);
 	}
 	

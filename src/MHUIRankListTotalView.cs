@@ -42,8 +42,19 @@ public class MHUIRankListTotalView : MHGameObject
 			}
 			else if(tempCount > tempItemListCount)
 			{
-				// Existing rows keep stale data here; only rows from tempItemListCount upward are
-				// filled. For example, with 10 rows and 15 entries, rows 10 to 14 are created.
+				// Existing rows are refreshed, then rows from tempItemListCount upward are created.
+				// For example, with 10 rows and 15 entries, rows 10 to 14 are created.
+				for (int j = 0; j < tempItemListCount; j ++)
+				{
+					Hashtable rankItem = new Hashtable();
+					rankItem.Add("name", _totalRankInfoList[j].name);
+					rankItem.Add("rank", _totalRankInfoList[j].rank);
+					rankItem.Add("role_id", _totalRankInfoList[j].role_id);
+					rankItem.Add("score", _totalRankInfoList[j].score);
+					rankItem.Add("useid", _totalRankInfoList[j].useid);
+					mRankListItems[j].mRankNode = new UIInfo.RankNode(rankItem);
+					mRankListItems[j].refresh();
+				}
 				for (int k = tempItemListCount; k < tempCount; k ++)
 				{
 					MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);

@@ -37,8 +37,18 @@ public class MHUIRankListWeekView : MHGameObject
 			}
 			else if(tempCount > tempItemListCount)
 			{
-				// Only the new rows beyond the existing count are created and filled; the existing
-				// ones are left unchanged.
+				// The existing rows are refreshed, and the new rows beyond them are created and filled.
+				for (int j = 0; j < tempItemListCount; j ++)
+				{
+					Hashtable rankItem = new Hashtable();
+					rankItem.Add("name", _weekRankInfoList[j].name);
+					rankItem.Add("rank", _weekRankInfoList[j].rank);
+					rankItem.Add("role_id", _weekRankInfoList[j].role_id);
+					rankItem.Add("score", _weekRankInfoList[j].score);
+					rankItem.Add("useid", _weekRankInfoList[j].useid);
+					mRankListItems[j].mRankNode = new UIInfo.RankNode(rankItem);
+					mRankListItems[j].refresh();
+				}
 				for (int k = tempItemListCount; k < tempCount; k ++)
 				{
 					MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);

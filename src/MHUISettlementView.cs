@@ -41,7 +41,7 @@ public class MHUISettlementView : MHGameObject {
 
         // The grade bonus is a fraction added on top of the coins and then truncated. For example,
         // 100 coins with gradeGoldAdd "0.15" gives 115. All later counts use this boosted value.
-        _coin = (int)(_coin * (1.0f + float.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gradeGoldAdd)));
+        _coin = (int)(_coin * (1.0f + float.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gradeGoldAdd, System.Globalization.CultureInfo.InvariantCulture)));
         showTotalScore(_score);
         refreshCharacter();
         mColdLab.text = "" + _coin;

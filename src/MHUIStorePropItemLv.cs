@@ -75,7 +75,6 @@ public class MHUIStorePropItemLv : MHGameObject {
             {
                 this.mLvAContentLab.text = this.mPropStoreNode.EffectTrue[_iLv -1].ToString();
             }
-            this.mLvAContentLab.text = string.Empty;
             this.mLvBContentLab.text = string.Empty;
             this.mArrowSp.enabled = false;
         }

@@ -76,15 +76,11 @@ public class MHUIStorePropView : MHGameObject
             if (mStrPropStoreNode.EffectType.Equals("-1"))         //判断道具是否可升级
             {
                 mItemList[i].GetComponentInChildren<MHUIStorePropItem>().mPropStoreNode = mStrPropStoreNode;
-                // The index is appended again on each refresh, so a name grows by one suffix per
-                // call, for example "Item0" then "Item00".
-                mItemList[i].GetComponentInChildren<MHUIStorePropItem>().gameObject.name = mItemList[i].GetComponentInChildren<MHUIStorePropItem>().gameObject.name + i;
                 mItemList[i].GetComponentInChildren<MHUIStorePropItem>().init();         //往道具预设中填充资源
             }
             else
             {
                 mItemList[i].GetComponentInChildren<MHUIStorePropItemLv>().mPropStoreNode = mStrPropStoreNode;
-                mItemList[i].GetComponentInChildren<MHUIStorePropItemLv>().gameObject.name = mItemList[i].GetComponentInChildren<MHUIStorePropItemLv>().gameObject.name + i;
                 mItemList[i].GetComponentInChildren<MHUIStorePropItemLv>().init();         //往道具预设中填充资源
             }
         }

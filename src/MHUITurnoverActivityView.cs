@@ -135,9 +135,9 @@ public class MHUITurnoverActivityView : MHGameObject
 
     public int randomCount()
     {
-        // The roll is 0 to 100 inclusive. With chances 30, 30, 20, 10, 10, a roll of 65 falls in
+        // The roll is 0 to 99. With chances 30, 30, 20, 10, 10, a roll of 65 falls in
         // the third band, 60 to 79.
-        int mNumber = UnityEngine.Random.Range(0, 101);
+        int mNumber = UnityEngine.Random.Range(0, 100);
         int mCountID = 0;
         if (mNumber < mChance1)
         {
@@ -192,7 +192,7 @@ public class MHUITurnoverActivityView : MHGameObject
                 {
                     mType = 0;
                 }
-                else if (mNumber > 40 && mNumber <= 75)
+                else if (mNumber >= 40 && mNumber <= 75)
                 {
                     mType = 1;
                 }

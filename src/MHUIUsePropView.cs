@@ -149,6 +149,6 @@ public class MHUIUsePropView : MHGameObject {
 		if(mFillSp == null){
 			return;
 		}
-		mFillSp.sliderValue = _fillAmount / 5;
+		mFillSp.sliderValue = _fillAmount / 3;
 	}
 }

@@ -122,9 +122,9 @@ public class PlayerInfoData {
 	}
 	//--------------------------------------------------------------------------------------
 	public void serializableArray(ArrayList _list,ArrayList _localList) {
-		// Walks the saved list by index and chooses the branch by the saved element's type. _list
-		// must be at least as long as _localList, or the indexer throws.
-		for(int i = 0,length = _localList.Count;i<length;i++) {
+		// Walks the saved list by index and chooses the branch by the saved element's type. Saved
+		// elements beyond the default list's length are dropped, as keys missing from the defaults are.
+		for(int i = 0,length = Math.Min(_localList.Count,_list.Count);i<length;i++) {
 			if(_localList[i] == null){
 				continue;
 			}

@@ -78,14 +78,28 @@ public class ActivityJobsTests : LobbyTest
 		Assert.Equal("恭喜您，您本周排行第1名！", my.mWeekRankLab.text);
 		Assert.Equal("x5", my.mAwardItem1.mAwardNumberLab.text);
 		Assert.Equal("x10000", my.mAwardItem2.mAwardNumberLab.text);
+		rank.checkWeekView();
 		rank.checkTotalView();
 		Assert.Single(rank.mRankListTotalView.mRankListItems);
 		Assert.False(rank.mRankListWeekView.gameObject.activeInHierarchy);
 
 		my.mAwardItem1.getAward();
+		my.mAwardItem1.getAward();
 		WaitFor(() => !my.mAwardItem1.gameObject.activeSelf);
 		Assert.True(my.mAwardItem2.gameObject.activeSelf);
+
+		// another player's better run: the reloaded lists show it in the rows already there
+		string me = PlayerPrefs.GetString("only_user_id", "");
+		PlayerPrefs.SetString("only_user_id", "other");
+		mUI.mSettlementView.initView(5000, 0, 10, 0);
+		PlayerPrefs.SetString("only_user_id", me);
+		rank.sendToRank();
+		WaitFor(() => rank.mSumaryRankInfoList.Count == 2);
 		Assert.Equal("5", Saved().resurrectionCoin);
+		rank.checkWeekView();
+		Assert.Equal("5000", rank.mRankListWeekView.mRankListItems[0].mScoreLab.text);
+		rank.checkTotalView();
+		Assert.Equal("5000", rank.mRankListTotalView.mRankListItems[0].mScoreLab.text);
 		rank.back();
 		Assert.True(mUI.mLoginView.gameObject.activeSelf);
 		Assert.False(rank.gameObject.activeSelf);

@@ -157,6 +157,7 @@ public class LobbyJobsTests : LobbyTest
 	public void TheTaskTabsShowTheTasksAndAFinishedIntegralTaskGivesItsGradeAndAwards()
 	{
 		LoadMainScene();
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");	// a decimal comma
 		TaskControl tasks = TaskControl.getInstance;
 		tasks.updateTask(TaskInfo.Category.Day, "10", 3);
 		// integral task 1: a run of 3000, 2000 gold, 3 boosts
@@ -174,6 +175,7 @@ public class LobbyJobsTests : LobbyTest
 		MHUIGradeDialog grade = mUI.mGradeDialog;
 		Assert.True(grade.gameObject.activeSelf);
 		Assert.Equal("x1000", grade.mAwardLab2.text);
+		Assert.Equal("结算+5%", grade.mAwardLab1.text);
 		Assert.Equal("1000", view.mGoldNum.text);
 		Assert.Equal("1", Saved().gradeLv);
 		grade.closeDialog();
@@ -191,6 +193,9 @@ public class LobbyJobsTests : LobbyTest
 		Assert.False(view.gameObject.activeSelf);
 		Assert.True(mUI.mLoginView.gameObject.activeSelf);
 		Assert.Equal("grade_1", mUI.mLoginView.mGradeSp.spriteName);
+		mUI.mSettlementView.initView(0, 1000, 10, 0);
+		Assert.Equal("2550", Saved().gold);
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 	}
 
 	[Fact]

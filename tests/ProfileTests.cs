@@ -83,6 +83,7 @@ public class ProfileTests : GameTest
 		old["unknown"] = "x";
 		(old["store"] as Hashtable).Remove("4008");
 		((old["store"] as Hashtable)["4003"] as Hashtable)["Level"] = "2";
+		(old["everydayTask"] as ArrayList).Add(new Hashtable { { "Id", "6099" } });
 		WriteSave(old);
 
 		PlayerInfoData p = Load();
@@ -95,6 +96,7 @@ public class ProfileTests : GameTest
 		Assert.Null(saved["unknown"]);
 		Assert.NotNull((saved["wings"] as Hashtable)["1104"]);
 		Assert.NotNull((saved["store"] as Hashtable)["4008"]);
+		Assert.Equal(3, (saved["everydayTask"] as ArrayList).Count);
 	}
 
 	[Fact]
