@@ -202,7 +202,7 @@ public class GameController : MonoBehaviour
 		if (mTutorialStep >= 0)
 			updateTutorial();
 		else
-			updateObstacles(1000 / (1000 * float.Parse(_basicInfo.EnemyChance)));
+			updateObstacles(1000 / (1000 * float.Parse(_basicInfo.EnemyChance, System.Globalization.CultureInfo.InvariantCulture)));
 	}
 
 	// 金币：道具双倍、商城永久双倍和新一天的首局双倍相乘

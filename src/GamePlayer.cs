@@ -192,7 +192,7 @@ public class GamePlayer : MonoBehaviour
 		string _level = (PlayerInfoData.getInstance.mPlayerInfoNode.characterInfo[_characterID] as Hashtable)["weaponLv"].ToString();
 		UIInfo.WeaponInfoNode _weaponInfo = new UIInfo.WeaponInfoNode(_weapon["Level" + _level] as Hashtable);
 		mWeapon.mLevel = int.Parse(_level);
-		mWeapon.mAttackCD = float.Parse(_weaponInfo.Cd);
+		mWeapon.mAttackCD = float.Parse(_weaponInfo.Cd, System.Globalization.CultureInfo.InvariantCulture);
 		mWeapon.mEnemyScoreAdd = int.Parse(_weaponInfo.EnemyScore);
 		mWeapon.mEnemyMPAdd = float.Parse(_weaponInfo.EnemyMP);
 		mMPSystem.mMaxMP = float.Parse(_character.MP);

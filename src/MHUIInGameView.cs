@@ -482,7 +482,7 @@ public class MHUIInGameView : MHGameObject
     {
         // Mana is added for each call regardless of _coin, so the amount does not scale with the
         // number of coins.
-        GamePlayer.SharedInstance.addMP(float.Parse(mBasicInfoNode.GoldMP) + mMPAdd);
+        GamePlayer.SharedInstance.addMP(float.Parse(mBasicInfoNode.GoldMP, System.Globalization.CultureInfo.InvariantCulture) + mMPAdd);
 
         // Each coin adds GoldScore plus the 4003 prop bonus, times the score multiplier; e.g.
         // GoldScore 10, bonus 5, doubled: 1 * (10 + 5) * 2 = 30.
@@ -524,16 +524,16 @@ public class MHUIInGameView : MHGameObject
         // Spacing is the reciprocal of the configured chance, e.g. PropChance "0.02" gives 1000 /
         // 20 = 50. A chance of "0" makes the float division yield Infinity rather than throw, and
         // a non-numeric string makes float.Parse throw.
-        float tempF1 = 1000 / (1000 * float.Parse(mBasicInfoNode.PropChance));
+        float tempF1 = 1000 / (1000 * float.Parse(mBasicInfoNode.PropChance, System.Globalization.CultureInfo.InvariantCulture));
         BonusItemProtoData.SharedInstance.MinDistanceBetweenBonusItems = tempF1;
 
-        float tempF2 = 1000 / (1000 * float.Parse(mBasicInfoNode.GoldChance));
+        float tempF2 = 1000 / (1000 * float.Parse(mBasicInfoNode.GoldChance, System.Globalization.CultureInfo.InvariantCulture));
         BonusItemProtoData.SharedInstance.MinDistanceBetweenCoinRuns = tempF2;
 
-        float tempF3 = 1000 / (1000 * float.Parse(mBasicInfoNode.AngelPiece));
+        float tempF3 = 1000 / (1000 * float.Parse(mBasicInfoNode.AngelPiece, System.Globalization.CultureInfo.InvariantCulture));
         BonusItemProtoData.SharedInstance.mMinDistanceBetweenAngelWingPiece = tempF3;
 
-        float tempF4 = 1000 / (1000 * float.Parse(mBasicInfoNode.DevilPiece));
+        float tempF4 = 1000 / (1000 * float.Parse(mBasicInfoNode.DevilPiece, System.Globalization.CultureInfo.InvariantCulture));
         BonusItemProtoData.SharedInstance.mMinDistanceBetweenDevilWingPiece = tempF4;
 
         incNum = Int32.Parse(mBasicInfoNode.MeterScore);

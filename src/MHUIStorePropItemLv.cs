@@ -66,9 +66,9 @@ public class MHUIStorePropItemLv : MHGameObject {
             this.mLvALab.text = "Lv" + _iLv;
             this.mLvBLab.text = "满级";
             float _fLv = 0;
-            if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString()) < 1)
+            if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
             {
-                _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString())* 100;
+                _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
                 this.mLvAContentLab.text = _fLv + "%";
             }
             else
@@ -102,9 +102,9 @@ public class MHUIStorePropItemLv : MHGameObject {
                     this.mLvAContentLab.text = "200";
                 }
                 float _fLv = 0;
-                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString()) < 1)
+                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString())* 100;
+                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
                     this.mLvBContentLab.text = _fLv + "%";
                 }
                 else
@@ -116,9 +116,9 @@ public class MHUIStorePropItemLv : MHGameObject {
             else
             {
                 float _fLv = 0;
-                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString()) < 1)
+                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString())* 100;
+                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
                     this.mLvAContentLab.text = _fLv + "%";
                 }
                 else
@@ -127,9 +127,9 @@ public class MHUIStorePropItemLv : MHGameObject {
                 }
                 
                 float _fLv2 = 0;
-                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString()) < 1)
+                if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv2 = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString())* 100;
+                    _fLv2 = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
                     this.mLvBContentLab.text = _fLv2 + "%";
                 }
                 else

@@ -84,7 +84,7 @@ public class MHUIUsePropItem : MHGameObject {
 			if(mInitialPropNode.Id.Equals("1000")){
 				// EffectTrue is indexed by the player's prop level, so a level of 0 reads the
 				// first duration; a level past the table's end throws.
-				float useTime = float.Parse(mInitialPropNode.EffectTrue[int.Parse(mPlayerPropNode.Level)].ToString());
+				float useTime = float.Parse(mInitialPropNode.EffectTrue[int.Parse(mPlayerPropNode.Level)].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				//时间
 				GamePlayer.SharedInstance.StartBoost(useTime);
 				//任务  
@@ -134,7 +134,7 @@ public class MHUIUsePropItem : MHGameObject {
 			MHUIManager.mSharedInstance.showUsePropView(false);
 			string propName = string.Empty;
 			if(mInitialPropNode.Id.Equals("1000")){
-				float useTime = float.Parse(mInitialPropNode.EffectTrue[int.Parse(mPlayerPropNode.Level)].ToString());
+				float useTime = float.Parse(mInitialPropNode.EffectTrue[int.Parse(mPlayerPropNode.Level)].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				//时间
 				GamePlayer.SharedInstance.StartBoost(useTime);
 				//任务   超级冲刺

@@ -16,7 +16,7 @@ public class SkillBoost : SkillBase {
 	    // gives infinity, so it never fires.
 	    if(mIsStartBoost)
 		{
-			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance))))
+			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance, System.Globalization.CultureInfo.InvariantCulture))))
 			{
 				// Rebase before boosting so the next interval counts from this trigger.
 				mCurrentDis = GameController.SharedInstance.DistanceTraveled;

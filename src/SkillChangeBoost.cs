@@ -16,11 +16,11 @@ public class SkillChangeBoost : SkillBase {
 		{
 			// Same 1/Chance distance interval as SkillBoost, but the boost is sized by Number
 			// instead of Time.
-			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance))))
+			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance, System.Globalization.CultureInfo.InvariantCulture))))
 			{
 				mCurrentDis = GameController.SharedInstance.DistanceTraveled;
 				// Number is parsed on every trigger; a non-numeric value throws here.
-				GamePlayer.SharedInstance.StartBoost(float.Parse(mWingSkillNode.Number));
+				GamePlayer.SharedInstance.StartBoost(float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture));
 				
 				if(PlayerInfoData.getInstance.mPlayerInfoNode.characterID.Equals("5004"))
 				{

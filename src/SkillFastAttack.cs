@@ -14,13 +14,13 @@ public class SkillFastAttack : SkillBase {
 	{
 		// Lowers the attack cooldown by Number; unEquipSkill adds the same amount back, so the
 		// calls must pair.
-		GamePlayer.SharedInstance.mWeapon.mAttackCD -= float.Parse(mWingSkillNode.Number);
+		GamePlayer.SharedInstance.mWeapon.mAttackCD -= float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 		MHUIManager.mSharedInstance.mInGameView.enableSKillItem(1, false);
 	}
 
 	public override void unEquipSkill()
 	{
-		GamePlayer.SharedInstance.mWeapon.mAttackCD += float.Parse(mWingSkillNode.Number);
+		GamePlayer.SharedInstance.mWeapon.mAttackCD += float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 	    MHUIManager.mSharedInstance.mInGameView.disableSKillItem(1);
 	}
 }

@@ -15,7 +15,7 @@ public class SkillGetCoin : SkillBase {
 	    if(mIsStartGetCoin)
 		{
 			// Pays 30 coins every 1/Chance distance units, e.g. Chance "0.005" pays every 200.
-			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance))))
+			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance, System.Globalization.CultureInfo.InvariantCulture))))
 			{
 				mCurrentDis = GameController.SharedInstance.DistanceTraveled;
 				GamePlayer.SharedInstance.CoinCountTotal += 30;

@@ -16,7 +16,7 @@ public class SkillMagnet : SkillBase {
 		{
 			// Starts a magnet lasting Time every 1/Chance units, e.g. Chance "0.01" means every
 			// 100.
-			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance))))
+			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance, System.Globalization.CultureInfo.InvariantCulture))))
 			{
 				mCurrentDis = GameController.SharedInstance.DistanceTraveled;
 				GamePlayer.SharedInstance.StartVacuum(float.Parse(mWingSkillNode.Time));

@@ -12,7 +12,7 @@ public class SkillMoreCoinMPAdd : SkillBase {
 
 	public override void useSkill()
 	{
-		MHUIManager.mSharedInstance.mInGameView.mMPAdd += float.Parse(mWingSkillNode.Number);
+		MHUIManager.mSharedInstance.mInGameView.mMPAdd += float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 		
 		// Character "5002" shows this skill in slot 0 and all others in slot 2; unEquipSkill
 		// mirrors this.
@@ -29,7 +29,7 @@ public class SkillMoreCoinMPAdd : SkillBase {
 	public override void unEquipSkill()
 	{
 		// Subtracts exactly what useSkill added.
-		MHUIManager.mSharedInstance.mInGameView.mMPAdd -= float.Parse(mWingSkillNode.Number);
+		MHUIManager.mSharedInstance.mInGameView.mMPAdd -= float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 		if(PlayerInfoData.getInstance.mPlayerInfoNode.characterID.Equals("5002"))
 		{
 		   MHUIManager.mSharedInstance.mInGameView.disableSKillItem(0);

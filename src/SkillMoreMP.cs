@@ -12,7 +12,7 @@ public class SkillMoreMP : SkillBase {
 
 	public override void useSkill()
 	{
-		GamePlayer.SharedInstance.mMPSystem.mMaxMP += float.Parse(mWingSkillNode.Number);
+		GamePlayer.SharedInstance.mMPSystem.mMaxMP += float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 		
 		MHUIManager.mSharedInstance.mInGameView.mUseBar = 1;
 		MHUIManager.mSharedInstance.mInGameView.setBar();
@@ -20,7 +20,7 @@ public class SkillMoreMP : SkillBase {
 
 	public override void unEquipSkill()
 	{
-		GamePlayer.SharedInstance.mMPSystem.mMaxMP -= float.Parse(mWingSkillNode.Number);
+		GamePlayer.SharedInstance.mMPSystem.mMaxMP -= float.Parse(mWingSkillNode.Number, System.Globalization.CultureInfo.InvariantCulture);
 		// Keeps bar 1 while a power prop is in use; otherwise returns to bar 0 and calls addMP
 		// with zero.
 		if(!GamePlayer.SharedInstance.mIsUsePowerProp)

@@ -15,7 +15,7 @@ public class SkillShield : SkillBase {
 	    if(mIsStartShield)
 		{
 			// Grants a shield lasting Time every 1/Chance distance units, as the boost skills do.
-			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance))))
+			if((GameController.SharedInstance.DistanceTraveled - mCurrentDis)  >= (1000f/(1000f * float.Parse(mWingSkillNode.Chance, System.Globalization.CultureInfo.InvariantCulture))))
 			{
 				mCurrentDis = GameController.SharedInstance.DistanceTraveled;
 				GamePlayer.SharedInstance.StartPoof(float.Parse(mWingSkillNode.Time));
