@@ -20,7 +20,7 @@ public class MHUILoginView : MHGameObject
 	/// True from the moment the slide-out starts until endExit runs. While it is true,
 	/// showExitIntro ignores further clicks.
 	/// </summary>
-	private bool mIsIntro = false;
+	private bool mIsExiting = false;
 	
 	public GameObject mTotalScoreObj;
 	public GameObject mTotalScoreFrameObj;
@@ -568,12 +568,12 @@ public class MHUILoginView : MHGameObject
 	{
 		MHUIManager.mSharedInstance.mTutorialView.closeTutorial();
 		
-		if (mIsIntro)
+		if (mIsExiting)
 		{
 			return;
 		}
 		
-		mIsIntro = true;
+		mIsExiting = true;
 		MHAnimate.moveTo(mLogo, null, string.Empty, new Vector3(-45.0f, 330.0f, 0.0f), new Vector3(-45.0f, 570.0f, 0.0f), 0.5f);
 		// Only this tween names "endExit", so endExit runs once per slide-out, 0.5 s after it
 		// starts.
@@ -612,7 +612,7 @@ public class MHUILoginView : MHGameObject
 	/// </summary>
 	public void endExit()
 	{
-		mIsIntro = false;
+		mIsExiting = false;
 		switch (MHUIManager.mSharedInstance.mUISelectState)
 		{
 			case MHUIManager.UISelectState.ActivityView:
