@@ -93,9 +93,7 @@ public class MHUILuckTurnTableView : MHGameObject
                     {
                         mColorIndexs[i] = 0;
                     }
-                    string strColor = "bule";
-                    strColor = mColors[mColorIndexs[i]];
-                    mLights[i].spriteName = strColor;
+                    mLights[i].spriteName = mColors[mColorIndexs[i]];
                     mLights[i].MakePixelPerfect();
                 }
             }
@@ -114,9 +112,7 @@ public class MHUILuckTurnTableView : MHGameObject
                     {
                         mColorIndexs[i] = 0;
                     }
-                    string strColor = "bule";
-                    strColor = mColors[mColorIndexs[i]];
-                    mLights[i].spriteName = strColor;
+                    mLights[i].spriteName = mColors[mColorIndexs[i]];
                     mLights[i].MakePixelPerfect();
                 }
             }
@@ -144,9 +140,7 @@ public class MHUILuckTurnTableView : MHGameObject
                     {
                         mColorIndexs[i] = 0;
                     }
-                    string strColor = "bule";
-                    strColor = mColors[mColorIndexs[i]];
-                    mLights[i].spriteName = strColor;
+                    mLights[i].spriteName = mColors[mColorIndexs[i]];
                     mLights[i].MakePixelPerfect();
                 }
             }
@@ -223,7 +217,7 @@ public class MHUILuckTurnTableView : MHGameObject
     {
         initView();
         refreshView();
-        mGoldLab.text = ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold;
+        mGoldLab.text = PlayerInfoData.getInstance.mPlayerInfoNode.gold;
     }
 
     /// <summary>
