@@ -217,7 +217,7 @@ public class MHUIIntensifyView : MHGameObject {
             {
                 lvString = "" + (int.Parse(mWeaponLv) - 1);
             }
-            mWeaponObj = MHWidget.Instantiate(MHConstant.mWEAPON_SHOW_PREFAB_PATH + weaponNode.Name + lvString) as GameObject;
+            mWeaponObj = MHWidget.Instantiate(MHConstant.mWEAPON_SHOW_PREFAB_PATH + weaponNode.Name + lvString);
             mWeaponObj.transform.parent = mWeaponParentObj.gameObject.transform;
             mWeaponObj.GetComponent<MagicBarRotate>().camera = mWeaponParentObj.GetComponent<Camera>();
             mWeaponObj.transform.localPosition = new Vector3(0f, -0.2f, 1.53f);
@@ -226,8 +226,7 @@ public class MHUIIntensifyView : MHGameObject {
 
     public void onCheckboxClick(GameObject _obj)
     {
-        string name = _obj.name;
-        switch (name)
+        switch (_obj.name)
         {
             case "Checkbox1":
                 updateTips(1);
