@@ -524,7 +524,7 @@ public class MHUIManager : MHGameObject
 		// The request is encoded and then decoded again, and the decoded copy is handed to the
 		// HTTP request along with the bytes.
 		byte[] data = MHTool.protobufEncode< RequestCommand > ( request_command );
-		RequestCommand decodedPerson = MHTool.protobufDecode< RequestCommand > ( data );
+		RequestCommand decodedCommand = MHTool.protobufDecode< RequestCommand > ( data );
 		
 		GameController.SharedInstance.addHttpRequest (
 			new HttpRequestPro< RequestCommand, ResponseQueryCheck > ( 
@@ -535,7 +535,7 @@ public class MHUIManager : MHGameObject
 				MHConstant.mSERVER_URL, 
 				SendPro.mLOGIN_COMMAND_ID, 
 				false, 
-				decodedPerson
+				decodedCommand
 			)
 		);
 	}
