@@ -83,7 +83,7 @@ public class PlayerInfoData {
 	public void updatePlayerInfo(Hashtable _loaclPlayerInfoTable) {
 		foreach (DictionaryEntry dht in _loaclPlayerInfoTable) {
 			if(UIDataControl.getInstance.mPlayerInfoTable.ContainsKey(dht.Key.ToString())) {
-				object mtmp = _loaclPlayerInfoTable[dht.Key];
+				object savedValue = _loaclPlayerInfoTable[dht.Key];
 				// A null default gives no type to merge by, so the saved value for that key is
 				// ignored.
 				if(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] == null){
@@ -92,9 +92,9 @@ public class PlayerInfoData {
 				// Containers are merged member by member rather than replaced, so new nested
 				// defaults survive an old save. Only scalars are overwritten wholesale.
 				if(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] is Hashtable) {
-					serializableTable(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] as Hashtable,mtmp as Hashtable);
+					serializableTable(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] as Hashtable,savedValue as Hashtable);
 				}else if(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] is ArrayList) {
-					serializableArray(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] as ArrayList,mtmp as ArrayList);
+					serializableArray(UIDataControl.getInstance.mPlayerInfoTable[dht.Key] as ArrayList,savedValue as ArrayList);
 				}else {
 					UIDataControl.getInstance.mPlayerInfoTable[dht.Key] = dht.Value;
 				}
