@@ -524,17 +524,13 @@ public class MHUIInGameView : MHGameObject
         // Spacing is the reciprocal of the configured chance, e.g. PropChance "0.02" gives 1000 /
         // 20 = 50. A chance of "0" makes the float division yield Infinity rather than throw, and
         // a non-numeric string makes float.Parse throw.
-        float tempF1 = 1000 / (1000 * float.Parse(mBasicInfoNode.PropChance, System.Globalization.CultureInfo.InvariantCulture));
-        BonusItemProtoData.SharedInstance.MinDistanceBetweenBonusItems = tempF1;
+        BonusItemProtoData.SharedInstance.MinDistanceBetweenBonusItems = 1000 / (1000 * float.Parse(mBasicInfoNode.PropChance, System.Globalization.CultureInfo.InvariantCulture));
 
-        float tempF2 = 1000 / (1000 * float.Parse(mBasicInfoNode.GoldChance, System.Globalization.CultureInfo.InvariantCulture));
-        BonusItemProtoData.SharedInstance.MinDistanceBetweenCoinRuns = tempF2;
+        BonusItemProtoData.SharedInstance.MinDistanceBetweenCoinRuns = 1000 / (1000 * float.Parse(mBasicInfoNode.GoldChance, System.Globalization.CultureInfo.InvariantCulture));
 
-        float tempF3 = 1000 / (1000 * float.Parse(mBasicInfoNode.AngelPiece, System.Globalization.CultureInfo.InvariantCulture));
-        BonusItemProtoData.SharedInstance.mMinDistanceBetweenAngelWingPiece = tempF3;
+        BonusItemProtoData.SharedInstance.mMinDistanceBetweenAngelWingPiece = 1000 / (1000 * float.Parse(mBasicInfoNode.AngelPiece, System.Globalization.CultureInfo.InvariantCulture));
 
-        float tempF4 = 1000 / (1000 * float.Parse(mBasicInfoNode.DevilPiece, System.Globalization.CultureInfo.InvariantCulture));
-        BonusItemProtoData.SharedInstance.mMinDistanceBetweenDevilWingPiece = tempF4;
+        BonusItemProtoData.SharedInstance.mMinDistanceBetweenDevilWingPiece = 1000 / (1000 * float.Parse(mBasicInfoNode.DevilPiece, System.Globalization.CultureInfo.InvariantCulture));
 
         incNum = Int32.Parse(mBasicInfoNode.MeterScore);
         // The display total is rebuilt from its three parts on every distance step, so coin and
