@@ -182,17 +182,17 @@ public class MHUIInGameView : MHGameObject
         }
     }
 
-    public void setCountDown(int _spName)
+    public void setCountDown(int _number)
     {
         // Only the values 0 to 3 have sprites named after them; anything else hides the countdown.
-        if (_spName < 0 || _spName >= 4)
+        if (_number < 0 || _number >= 4)
         {
             mCountdownSp.enabled = false;
             return;
         }
 
         mCountdownSp.enabled = true;
-        mCountdownSp.spriteName = _spName.ToString();
+        mCountdownSp.spriteName = _number.ToString();
         mCountdownSp.MakePixelPerfect();
     }
 
