@@ -300,8 +300,8 @@ public class MHUIRunPartyView : MHGameObject
                 {
                     // Each wing-shard reward goes wholly to angel or devil shards with even odds;
                     // Range(0, 100) gives 0 to 99, so values below 50 pick angel.
-                    int _rando1 = UnityEngine.Random.Range(0, 100);
-                    if (_rando1 < 50)
+                    int roll = UnityEngine.Random.Range(0, 100);
+                    if (roll < 50)
                     {
                         // Counts are kept as strings, so each grant parses, adds and converts
                         // back; a value that is not numeric throws here, partway through the
@@ -321,18 +321,18 @@ public class MHUIRunPartyView : MHGameObject
 
                     // Range(0, 3) returns 0, 1 or 2, picking one of three prop slots with equal
                     // odds; the whole amount goes to a single prop.
-                    int _randon = UnityEngine.Random.Range(0, 3);
-                    if (_randon == 0)
+                    int propSlot = UnityEngine.Random.Range(0, 3);
+                    if (propSlot == 0)
                     {
                         int propNum = int.Parse(((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"]).ToString());
                         (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = string.Empty + (propNum + int.Parse(mTaskScoreAwardNode.Number));
                     }
-                    else if (_randon == 1)
+                    else if (propSlot == 1)
                     {
                         int propNum = int.Parse(((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"]).ToString());
                         (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = string.Empty + (propNum + int.Parse(mTaskScoreAwardNode.Number));
                     }
-                    else if (_randon == 2)
+                    else if (propSlot == 2)
                     {
                         int propNum = int.Parse(((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"]).ToString());
                         (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = string.Empty + (propNum + int.Parse(mTaskScoreAwardNode.Number));
