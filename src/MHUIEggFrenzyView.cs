@@ -137,14 +137,14 @@ public class MHUIEggFrenzyView : MHGameObject {
 		// The prize table needs at least five entries. Range(0,100) gives 0 to 99, so the weights
 		// are 50/15/15/15/5 percent for entries 0 to 4.
 		ArrayList _list = UIDataControl.getInstance.mTurnoverActivityTable[ "jindan" ] as ArrayList ;
-		int _mNumber = Random.Range(0,100);
-		if( _mNumber < 50 ){
+		int _roll = Random.Range(0,100);
+		if( _roll < 50 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[0] as Hashtable);
-		}else if( _mNumber >= 50 && _mNumber < 65 ){
+		}else if( _roll >= 50 && _roll < 65 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[1] as Hashtable);
-		}else if( _mNumber >= 65 && _mNumber < 80 ){
+		}else if( _roll >= 65 && _roll < 80 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[2] as Hashtable);
-		}else if( _mNumber >= 80 && _mNumber < 95 ){
+		}else if( _roll >= 80 && _roll < 95 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[3] as Hashtable);
 		}else{
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[4] as Hashtable);
@@ -162,16 +162,16 @@ public class MHUIEggFrenzyView : MHGameObject {
 		case "随机道具":
 			// 40/35/25 percent pick prop ids "1000", "1001" and "1002". That entry must already
 			// exist in prop, or the cast and parse fail.
-			int _mRandom1 = Random.Range(0,100);
-			int _mProp = 0;
-			if( _mRandom1 < 40 ){
-				_mProp = 0;
-			}else if(_mRandom1 >= 40 && _mRandom1 < 75 ){
-				_mProp = 1;
+			int _propRoll = Random.Range(0,100);
+			int _propIndex = 0;
+			if( _propRoll < 40 ){
+				_propIndex = 0;
+			}else if(_propRoll >= 40 && _propRoll < 75 ){
+				_propIndex = 1;
 			}else{
-				_mProp = 2;
+				_propIndex = 2;
 			}
-			string _id = "100" + _mProp;
+			string _id = "100" + _propIndex;
 			(PlayerInfoData.getInstance.mPlayerInfoNode.prop[_id] as Hashtable)["Number"] =
 				"" + ( int.Parse( (PlayerInfoData.getInstance.mPlayerInfoNode.prop[_id] as Hashtable)["Number"].ToString() ) + int.Parse(mEggFrenzyNode.Number) );
 			break;
@@ -216,16 +216,16 @@ public class MHUIEggFrenzyView : MHGameObject {
 	private void giveJewelEggReword(){
 		// The prize table needs at least six entries: 50/25/15/4/4/2 percent for entries 0 to 5.
 		ArrayList _list = UIDataControl.getInstance.mTurnoverActivityTable[ "zuanshi" ] as ArrayList ;
-		int _mNumber = Random.Range(0,100);
-		if( _mNumber < 50 ){
+		int _roll = Random.Range(0,100);
+		if( _roll < 50 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[0] as Hashtable);
-		}else if( _mNumber >= 50 && _mNumber < 75 ){
+		}else if( _roll >= 50 && _roll < 75 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[1] as Hashtable);
-		}else if( _mNumber >= 75 && _mNumber < 90 ){
+		}else if( _roll >= 75 && _roll < 90 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[2] as Hashtable);
-		}else if( _mNumber >= 90 && _mNumber < 94 ){
+		}else if( _roll >= 90 && _roll < 94 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[3] as Hashtable);
-		}else if( _mNumber >= 94 && _mNumber < 98 ){
+		}else if( _roll >= 94 && _roll < 98 ){
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[4] as Hashtable);
 		}else{
 			mEggFrenzyNode = new UIInfo.EggFrenzyNode(_list[5] as Hashtable);
