@@ -397,9 +397,7 @@ public class MHUINightSkyKitView : MHGameObject
 				UIInfo.NightSkyKitNode _nightSkyKitNode = new UIInfo.NightSkyKitNode(UIDataControl.getInstance.mNightSkyKitArray[i] as Hashtable);
 				if(_nightSkyKitNode.Id.Equals(mNightSkyKitNode.Id))
 				{
-					string _wingsObjectName = string.Empty;
-					_wingsObjectName = _nightSkyKitNode.sourceName;
-					GameObject _wingInstance = MHWidget.Instantiate(MHConstant.mWINGS_PREFAB_PATH + _wingsObjectName);
+					GameObject _wingInstance = MHWidget.Instantiate(MHConstant.mWINGS_PREFAB_PATH + _nightSkyKitNode.sourceName);
 					MHWidget.addChildWithPrefab(GamePlayer.SharedInstance.mIdlePlayer.mWingRoot, _wingInstance);
 				}
 			}
