@@ -65,11 +65,11 @@ public class MHUIStorePropItemLv : MHGameObject {
             this.mGoldIcon.enabled = false;
             this.mLvALab.text = "Lv" + _iLv;
             this.mLvBLab.text = "满级";
-            float _fLv = 0;
+            float _fPercent = 0;
             if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
             {
-                _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
-                this.mLvAContentLab.text = _fLv + "%";
+                _fPercent = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
+                this.mLvAContentLab.text = _fPercent + "%";
             }
             else
             {
@@ -101,11 +101,11 @@ public class MHUIStorePropItemLv : MHGameObject {
                 {
                     this.mLvAContentLab.text = "200";
                 }
-                float _fLv = 0;
+                float _fPercent = 0;
                 if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
-                    this.mLvBContentLab.text = _fLv + "%";
+                    _fPercent = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
+                    this.mLvBContentLab.text = _fPercent + "%";
                 }
                 else
                 {
@@ -115,22 +115,22 @@ public class MHUIStorePropItemLv : MHGameObject {
             }
             else
             {
-                float _fLv = 0;
+                float _fPercent = 0;
                 if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
-                    this.mLvAContentLab.text = _fLv + "%";
+                    _fPercent = float.Parse(this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
+                    this.mLvAContentLab.text = _fPercent + "%";
                 }
                 else
                 {
                     this.mLvAContentLab.text = this.mPropStoreNode.EffectTrue[_iLv -1 ].ToString();
                 }
                 
-                float _fLv2 = 0;
+                float _fNextPercent = 0;
                 if(float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture) < 1)
                 {
-                    _fLv2 = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
-                    this.mLvBContentLab.text = _fLv2 + "%";
+                    _fNextPercent = float.Parse(this.mPropStoreNode.EffectTrue[_iLv].ToString(), System.Globalization.CultureInfo.InvariantCulture)* 100;
+                    this.mLvBContentLab.text = _fNextPercent + "%";
                 }
                 else
                 {
