@@ -125,18 +125,18 @@ public class MHUISignItem : MHGameObject
         string type = mSignInNode.Item["Type"].ToString();
         string number = mSignInNode.Item["Number"].ToString();
 
-        string mValstr = string.Empty;
+        string rewardStr = string.Empty;
         ////直接修改玩家数据;
         switch (type)
         {
             case "1": //金币
-                mValstr = "金币*" + number;
+                rewardStr = "金币*" + number;
                 // Counts are kept as strings, so each reward is parsed, added and written back;
                 // for example "300" coins plus 200 gives "500".
                 PlayerInfoData.getInstance.mPlayerInfoNode.gold = string.Empty + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gold) + int.Parse(number));
                 break;
             case "2": //游乐碎片;
-                mValstr = "游乐碎片*" + number;
+                rewardStr = "游乐碎片*" + number;
                 PlayerInfoData.getInstance.mPlayerInfoNode.youleFragment = string.Empty + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.youleFragment) + int.Parse(number));
 
                 //解锁游乐碎片角色;
@@ -153,28 +153,28 @@ public class MHUISignItem : MHGameObject
                 {
                     int mSpeedNum = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString());
                     (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = string.Empty + (mSpeedNum + int.Parse(number));
-                    mValstr = "超级冲刺*" + number;
+                    rewardStr = "超级冲刺*" + number;
                 }
                 else if (idx == 1)
                 {
                     int mDoubleCoinNum = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"].ToString());
                     (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = string.Empty + (mDoubleCoinNum + int.Parse(number));
-                    mValstr = "双倍金币*" + number;
+                    rewardStr = "双倍金币*" + number;
                 }
                 else
                 {
                     int mMagicPotionNum = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"].ToString());
                     (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = string.Empty + (mMagicPotionNum + int.Parse(number));
-                    mValstr = "魔力药水*" + number;
+                    rewardStr = "魔力药水*" + number;
                 }
                 break;
             case "4": //补签卡;
-                mValstr = "补签卡*" + number;
+                rewardStr = "补签卡*" + number;
                 PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount = string.Empty + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount) + int.Parse(number));
 
                 break;
             case "5": //复活币;
-                mValstr = "复活币*" + number;
+                rewardStr = "复活币*" + number;
                 PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin = string.Empty + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin) + int.Parse(number));
                 break;
 
@@ -188,7 +188,7 @@ public class MHUISignItem : MHGameObject
         Umeng.GA.Bonus(mSignInNode.Name, 1, 0, Umeng.GA.BonusSource.玩家赠送);
 
         //奖励提醒;
-        MHUIManager.mSharedInstance.showRewardsTips("[FFFF00]领取[00ff00]" + mValstr + "[FFFF00]!", true, 270.0f);
+        MHUIManager.mSharedInstance.showRewardsTips("[FFFF00]领取[00ff00]" + rewardStr + "[FFFF00]!", true, 270.0f);
 
         MHAnimate.moveTo(MHUIManager.mSharedInstance.mRewardsTips.gameObject, null, string.Empty, new Vector3(0f, -10f, -20f), new Vector3(0f, 10f, -20f), 1f);
         // Both fades call "destory" on this object when they end, which hides the tips again.
