@@ -114,15 +114,15 @@ public class MHUIReviveView : MHGameObject {
 		}
 	}
 	
-	public void setProgress(float _fillAmount) {
-		if (_fillAmount <= 0) {
+	public void setProgress(float _timeLeft) {
+		if (_timeLeft <= 0) {
 			closeView();
 			return;
 		}
 		if (mFillSp == null) {
 			return;
 		}
-		mFillSp.sliderValue = _fillAmount / 6;
+		mFillSp.sliderValue = _timeLeft / 6;
 	}
 	
 	public void closeView() {
