@@ -67,94 +67,66 @@ public class UIDataControl{
 	}
 	//--------------------------------------------------------------------------------------
 	public void init(){
-		string arg1 = "json_player_info";
-		mPlayerInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg1)) as Hashtable;
+		mPlayerInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_player_info")) as Hashtable;
 		
-		string arg2 = "json_basic_info";
-		mBasicInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg2)) as Hashtable;
+		mBasicInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_basic_info")) as Hashtable;
 		
-		string arg3 = "json_character_info";
-		mCharacterInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg3)) as Hashtable;
+		mCharacterInfoTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_character_info")) as Hashtable;
 		
-		string arg4 = "json_game_prop";
-		mGamePropTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg4)) as Hashtable;
+		mGamePropTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_game_prop")) as Hashtable;
 		
-		string arg5 = "json_initial_prop";
-		mInitialPropTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg5)) as Hashtable;
+		mInitialPropTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_initial_prop")) as Hashtable;
 		
-		string arg6 = "json_weapon";
-		mWeaponTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg6)) as Hashtable;
+		mWeaponTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_weapon")) as Hashtable;
 		
-		string arg7 = "json_retroactive";
-		mRetroactiveTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg7)) as Hashtable;
+		mRetroactiveTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_retroactive")) as Hashtable;
 		
-		string arg8 = "json_store_prop_cmcc";
 		// Reads the same resource as mStoreInfoCMCCTable below. The two decodes produce separate
 		// tables, so a change to one is not seen through the other.
-		mStoreInfoNormalTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg8)) as Hashtable;
+		mStoreInfoNormalTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_store_prop_cmcc")) as Hashtable;
 		
 		//货品
-		string arg9 = "json_game_produce_goods";
-		mGameProduceGoodsTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg9)) as Hashtable;
+		mGameProduceGoodsTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_game_produce_goods")) as Hashtable;
 		
 		//签到
-		string arg10 = "json_sign_in_1";
 		// The sign-in, task, kit and run-party resources are JSON arrays, hence the ArrayList
 		// fields. Each task set is also loaded as a keyed "_hash" table for lookups.
-		mSignIn1Array = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg10)) as ArrayList;
+		mSignIn1Array = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_sign_in_1")) as ArrayList;
 		
-		string arg11 = "json_sign_in_2";
-		mSignIn2Array = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/"+arg11)) as ArrayList;
+		mSignIn2Array = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_sign_in_2")) as ArrayList;
 		
-		string arg12 = "json_store_prop_cmcc";
-		mStoreInfoCMCCTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg12)) as Hashtable;
+		mStoreInfoCMCCTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_store_prop_cmcc")) as Hashtable;
 		
-		string arg13 = "json_turnover_activity";
-		mTurnoverActivityTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg13)) as Hashtable;
+		mTurnoverActivityTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_turnover_activity")) as Hashtable;
 		
-		string arg14 = "json_achieve_task";
-		mAchieveTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg14)) as ArrayList;
+		mAchieveTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_achieve_task")) as ArrayList;
 		
-		string arg15 = "json_achieve_task_hash";
-		mAchieveTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg15)) as Hashtable;
+		mAchieveTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_achieve_task_hash")) as Hashtable;
 		
-		string arg16 = "json_integral_task";
-		mIntegralTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg16)) as ArrayList;
+		mIntegralTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_integral_task")) as ArrayList;
 		
-		string arg17 = "json_integral_task_hash";
-		mIntegralTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg17)) as Hashtable;
+		mIntegralTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_integral_task_hash")) as Hashtable;
 		
-		string arg18 = "json_everyday_task";
-		mEverydayTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg18)) as ArrayList;
+		mEverydayTaskArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_everyday_task")) as ArrayList;
 		
-		string arg19 = "json_everyday_task_hash";
-		mEverydayTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg19)) as Hashtable;
+		mEverydayTaskTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_everyday_task_hash")) as Hashtable;
 		
-		string arg20 = "json_night_sky_kit";
-		mNightSkyKitArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg20)) as ArrayList;
+		mNightSkyKitArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_night_sky_kit")) as ArrayList;
 
-		string arg21 = "json_luck_turntable";
-		mLuckTurntableTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg21)) as Hashtable;
+		mLuckTurntableTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_luck_turntable")) as Hashtable;
 
-		string arg22 = "json_wing_skill";
-		mWingSkillTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg22)) as Hashtable;
+		mWingSkillTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_wing_skill")) as Hashtable;
 
-		string arg23 = "json_obstacle";
-		mObstacleTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg23)) as Hashtable;
+		mObstacleTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_obstacle")) as Hashtable;
 
-		string arg24 = "json_grade";
-		mGradeTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg24)) as Hashtable;
+		mGradeTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_grade")) as Hashtable;
 
-		string arg25 = "json_ranklist";
-		mRankListTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg25)) as Hashtable;
+		mRankListTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_ranklist")) as Hashtable;
 
-		string arg26 = "json_run_party_hash";
-		mRunPartyTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg26)) as Hashtable;
+		mRunPartyTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_run_party_hash")) as Hashtable;
 		
-		string arg27 = "json_run_party";
-		mRunPartyArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg27)) as ArrayList;
+		mRunPartyArray = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_run_party")) as ArrayList;
 		
-		string arg28 = "json_run_party_award";
-		mRunPartyAwardTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/" + arg28)) as Hashtable;
+		mRunPartyAwardTable = MHTool.jsonDecode(MHResourceCache.getInstance.readToString("Json/json_run_party_award")) as Hashtable;
 	}
 }
