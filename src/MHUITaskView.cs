@@ -205,7 +205,7 @@ public class MHUITaskView : MHGameObject
         Header mHeader = GameController.SharedInstance.mHeader as Header;
 
         // The reply is read from the shared header, not from _object.
-        TaskFactory.getInstance.mIsANewDay = (bool)mHeader.is_new_day;
+        TaskFactory.getInstance.mIsANewDay = mHeader.is_new_day;
         PlayerPrefs.SetString("only_user_id", mHeader.access_key);
 
         // Task progress is reset before the check-in counts are applied, so the counts land on
