@@ -191,10 +191,10 @@ public class MHUITaskView : MHGameObject
 
         byte[] mBytes = MHTool.protobufEncode<RequestCommand>(mRequestCommand);
         // The message is decoded back from its own bytes and passed alongside them to the request.
-        RequestCommand mRequestCommand1 = MHTool.protobufDecode<RequestCommand>(mBytes);
+        RequestCommand decodedCommand = MHTool.protobufDecode<RequestCommand>(mBytes);
 
         // sendToUserCommand is passed in as well, presumably so the request can be retried.
-        GameController.SharedInstance.addHttpRequest(new HttpRequestPro<RequestCommand, ResponseQueryCheck>(mBytes, this, sendToUserCommand, receiveFromUserCommand, MHConstant.mSERVER_URL, SendPro.mLOGIN_COMMAND_ID, false, mRequestCommand1));
+        GameController.SharedInstance.addHttpRequest(new HttpRequestPro<RequestCommand, ResponseQueryCheck>(mBytes, this, sendToUserCommand, receiveFromUserCommand, MHConstant.mSERVER_URL, SendPro.mLOGIN_COMMAND_ID, false, decodedCommand));
 
         //显示转菊花
         RotateLoadingControl.getInstance.addWithKey(this.gameObject, SendPro.mLOGIN_COMMAND_ID, new UnityEngine.Vector3(0, 0, -20));
