@@ -137,38 +137,38 @@ public class MHUITurnoverActivityView : MHGameObject
     {
         // The roll is 0 to 99. With chances 30, 30, 20, 10, 10, a roll of 65 falls in
         // the third band, 60 to 79.
-        int mNumber = UnityEngine.Random.Range(0, 100);
-        int mCountID = 0;
-        if (mNumber < mChance1)
+        int roll = UnityEngine.Random.Range(0, 100);
+        int band = 0;
+        if (roll < mChance1)
         {
             mTurnoverNode = new UIInfo.TurnoverNode(UIDataControl.getInstance.mTurnoverActivityTable["7020"] as Hashtable);
-            mCountID = 0;
+            band = 0;
         }
-        else if (mNumber >= mChance1 && mNumber < mChance1 + mChance2)
+        else if (roll >= mChance1 && roll < mChance1 + mChance2)
         {
             mTurnoverNode = new UIInfo.TurnoverNode(UIDataControl.getInstance.mTurnoverActivityTable["7021"] as Hashtable);
-            mCountID = 1;
+            band = 1;
         }
-        else if (mNumber >= mChance1 + mChance2 && mNumber < mChance1 + mChance2 + mChance3)
+        else if (roll >= mChance1 + mChance2 && roll < mChance1 + mChance2 + mChance3)
         {
             mTurnoverNode = new UIInfo.TurnoverNode(UIDataControl.getInstance.mTurnoverActivityTable["7022"] as Hashtable);
-            mCountID = 2;
+            band = 2;
         }
-        else if (mNumber >= mChance1 + mChance2 + mChance3 && mNumber < mChance1 + mChance2 + mChance3 + mChance4)
+        else if (roll >= mChance1 + mChance2 + mChance3 && roll < mChance1 + mChance2 + mChance3 + mChance4)
         {
             mTurnoverNode = new UIInfo.TurnoverNode(UIDataControl.getInstance.mTurnoverActivityTable["7023"] as Hashtable);
-            mCountID = 3;
+            band = 3;
         }
-        else if (mNumber >= mChance1 + mChance2 + mChance3 + mChance4 && mNumber < mChance1 + mChance2 + mChance3 + mChance4 + mChance5)
+        else if (roll >= mChance1 + mChance2 + mChance3 + mChance4 && roll < mChance1 + mChance2 + mChance3 + mChance4 + mChance5)
         {
             mTurnoverNode = new UIInfo.TurnoverNode(UIDataControl.getInstance.mTurnoverActivityTable["7024"] as Hashtable);
-            mCountID = 4;
+            band = 4;
         }
 
-        // Bands map to slots 4 to 8, that is a final slot of (mCountID + 4) mod 8. If a roll is
+        // Bands map to slots 4 to 8, that is a final slot of (band + 4) mod 8. If a roll is
         // beyond the sum of the chances, it gives slot 4 and leaves mTurnoverNode from an earlier
         // draw.
-        return mCountID + 4;
+        return band + 4;
     }
 
     public void giveReward()
@@ -185,23 +185,23 @@ public class MHUITurnoverActivityView : MHGameObject
                 PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount) + int.Parse(mTurnoverNode.Number));
                 break;
             case "随机道具":
-                int mNumber = UnityEngine.Random.Range(1, 101);
-                int mType = 0;
+                int roll = UnityEngine.Random.Range(1, 101);
+                int propIndex = 0;
                 // Props 1000, 1001 and 1002 are weighted by ranges of the 1 to 100 roll.
-                if (mNumber >= 1 && mNumber < 40)
+                if (roll >= 1 && roll < 40)
                 {
-                    mType = 0;
+                    propIndex = 0;
                 }
-                else if (mNumber >= 40 && mNumber <= 75)
+                else if (roll >= 40 && roll <= 75)
                 {
-                    mType = 1;
+                    propIndex = 1;
                 }
                 else
                 {
-                    mType = 2;
+                    propIndex = 2;
                 }
-                string mPropID = "100" + mType;
-                (PlayerInfoData.getInstance.mPlayerInfoNode.prop[mPropID] as Hashtable)["Number"] = "" + (int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop[mPropID] as Hashtable)["Number"].ToString()) + int.Parse(mTurnoverNode.Number));
+                string propId = "100" + propIndex;
+                (PlayerInfoData.getInstance.mPlayerInfoNode.prop[propId] as Hashtable)["Number"] = "" + (int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop[propId] as Hashtable)["Number"].ToString()) + int.Parse(mTurnoverNode.Number));
                 break;
             case "复活币":
                 PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin) + int.Parse(mTurnoverNode.Number));
