@@ -131,8 +131,8 @@ public class MHUIRankListView : MHGameObject
 		byte[] tempEncode = MHTool.protobufEncode<RequestCommand>(tempSendData);
 		// The request is encoded and then decoded back, and the decoded copy is passed to the
 		// request along with the bytes.
-		RequestCommand tempDEcode = MHTool.protobufDecode<RequestCommand>(tempEncode);
-		GameController.SharedInstance.addHttpRequest(new HttpRequestPro<RequestCommand, ResponseRank>(tempEncode, this, new HttpRequest.SendEvent(sendToRank), new HttpRequest.ReceiveEvent(receiveFromRank), MHConstant.mSERVER_URL, SendPro.mRANK_COMMAND_ID, true, tempDEcode));
+		RequestCommand tempDecode = MHTool.protobufDecode<RequestCommand>(tempEncode);
+		GameController.SharedInstance.addHttpRequest(new HttpRequestPro<RequestCommand, ResponseRank>(tempEncode, this, new HttpRequest.SendEvent(sendToRank), new HttpRequest.ReceiveEvent(receiveFromRank), MHConstant.mSERVER_URL, SendPro.mRANK_COMMAND_ID, true, tempDecode));
 		// The loading spinner is keyed by command id; receiveFromRank removes it with the same
 		// key.
 		RotateLoadingControl.getInstance.addWithKey(gameObject, SendPro.mRANK_COMMAND_ID, new Vector3(0f, 0f, 0f));
