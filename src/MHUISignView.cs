@@ -251,11 +251,11 @@ public class MHUISignView : MHGameObject
         _sendObject.header = _header;
 
         byte[] _data = MHTool.protobufEncode<RequestCommand>(_sendObject);
-        RequestCommand _head = MHTool.protobufDecode<RequestCommand>(_data);
+        RequestCommand _decodedObject = MHTool.protobufDecode<RequestCommand>(_data);
         // The request carries only the header, and its answer is the same kind of check-in list as
         // a claim returns.
         GameController.SharedInstance.addHttpRequest(new HttpRequestPro<@RequestCommand, @ResponseQueryCheck>
-        (_data, this, new HttpRequest.SendEvent(sendToUserCommand), new HttpRequest.ReceiveEvent(receiveFromUserCommand), MHConstant.mSERVER_URL, SendPro.mLOGIN_COMMAND_ID, false, _head));
+        (_data, this, new HttpRequest.SendEvent(sendToUserCommand), new HttpRequest.ReceiveEvent(receiveFromUserCommand), MHConstant.mSERVER_URL, SendPro.mLOGIN_COMMAND_ID, false, _decodedObject));
 
         //添加菊花
         RotateLoadingControl.getInstance.addWithKey(this.gameObject, SendPro.mLOGIN_COMMAND_ID, new Vector3(0, 0, -20));
