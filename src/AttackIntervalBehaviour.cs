@@ -103,9 +103,9 @@ public class AttackIntervalBehaviour : AttackBehaviour {
 			float _speed  = GamePlayer.SharedInstance.AnimateObject["Attack01"].speed;
 			// Waits 40% of the clip's play time, its length over its speed, e.g. a 1.0 s clip at
 			// speed 2 waits 0.2 s.
-			float _currentTime = _time / _speed;
+			float _playTime = _time / _speed;
 			
-			yield return new WaitForSeconds(_currentTime * 0.4f);
+			yield return new WaitForSeconds(_playTime * 0.4f);
 			
 			// The bullet keeps this object's pitch but takes the player's yaw and roll.
 			Quaternion _quaternion = Quaternion.Euler(getTransform.eulerAngles.x, GamePlayer.SharedInstance.CachedTransform.eulerAngles.y, GamePlayer.SharedInstance.CachedTransform.eulerAngles.z);
