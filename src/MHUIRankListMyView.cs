@@ -106,28 +106,28 @@ public class MHUIRankListMyView : MHGameObject
 	/// </summary>
 	public string characterIcon(string _id)
 	{
-		string tempName = string.Empty;
+		string iconName = string.Empty;
 		switch (_id)
 		{
 		case "5000":
-			tempName = "meiqi_icon";
+			iconName = "meiqi_icon";
 			break;
 		case "5001":
-			tempName = "meixue_icon";
+			iconName = "meixue_icon";
 			break;
 		case "5002":
-			tempName = "beibei_icon";
+			iconName = "beibei_icon";
 			break;
 		case "5003":
-			tempName = "xiaolan_icon";
+			iconName = "xiaolan_icon";
 			break;
 		case "5004":
-			tempName = "youle_icon";
+			iconName = "youle_icon";
 			break;
 		default:
-			tempName = "meiqi_icon";
+			iconName = "meiqi_icon";
 			break;
 		}
-		return tempName;
+		return iconName;
 	}
 }
