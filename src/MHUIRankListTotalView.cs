@@ -21,14 +21,14 @@ public class MHUIRankListTotalView : MHGameObject
 	/// </summary>
 	public void init(List<com.cysato.game.balala3d.protoc.RankInfo> _totalRankInfoList)
 	{
-		int tempCount = _totalRankInfoList.Count;
-		int tempItemListCount = mRankListItems.Count;
-		if (tempItemListCount > 0)
+		int entryCount = _totalRankInfoList.Count;
+		int rowCount = mRankListItems.Count;
+		if (rowCount > 0)
 		{
 			// Same count: rows are only refreshed, so the scroll view is not recalculated.
-			if (tempCount == tempItemListCount)
+			if (entryCount == rowCount)
 			{
-				for (int i = 0; i < tempCount; i ++)
+				for (int i = 0; i < entryCount; i ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _totalRankInfoList[i].name);
@@ -40,11 +40,11 @@ public class MHUIRankListTotalView : MHGameObject
 					mRankListItems[i].refresh();
 				}
 			}
-			else if(tempCount > tempItemListCount)
+			else if(entryCount > rowCount)
 			{
-				// Existing rows are refreshed, then rows from tempItemListCount upward are created.
+				// Existing rows are refreshed, then rows from rowCount upward are created.
 				// For example, with 10 rows and 15 entries, rows 10 to 14 are created.
-				for (int j = 0; j < tempItemListCount; j ++)
+				for (int j = 0; j < rowCount; j ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _totalRankInfoList[j].name);
@@ -55,7 +55,7 @@ public class MHUIRankListTotalView : MHGameObject
 					mRankListItems[j].mRankNode = new UIInfo.RankNode(rankItem);
 					mRankListItems[j].refresh();
 				}
-				for (int k = tempItemListCount; k < tempCount; k ++)
+				for (int k = rowCount; k < entryCount; k ++)
 				{
 					MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);
 					tempItem.name = k + "_rankItem";
@@ -73,7 +73,7 @@ public class MHUIRankListTotalView : MHGameObject
 			}
 			else
 			{
-				for (int j = 0; j < tempCount; j ++)
+				for (int j = 0; j < entryCount; j ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _totalRankInfoList[j].name);
@@ -86,7 +86,7 @@ public class MHUIRankListTotalView : MHGameObject
 				}
 				// Rows are removed from the end so RemoveAt does not shift indexes still to be
 				// visited.
-				for (int l = tempItemListCount - 1; l >= tempCount; l --)
+				for (int l = rowCount - 1; l >= entryCount; l --)
 				{
 					Destroy(mGrid.FindChild(mRankListItems[l].gameObject.name).gameObject);
 					mRankListItems.RemoveAt(l);
@@ -98,7 +98,7 @@ public class MHUIRankListTotalView : MHGameObject
 		{
 			// With no rows yet, the scroll view is turned off when the list is empty, so it does
 			// not recenter on nothing.
-			for (int i = 0; i < tempCount; i ++)
+			for (int i = 0; i < entryCount; i ++)
 			{
 				MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);
 				tempItem.name = i + "_rankItem";
@@ -112,7 +112,7 @@ public class MHUIRankListTotalView : MHGameObject
 				tempItem.init();
 				mRankListItems.Add(tempItem);
 			}
-			if (tempCount > 0)
+			if (entryCount > 0)
 			{
 				mCenterScrollView.enabled = true;
 				mCenterScrollView.RefreshCenterScrollView();
