@@ -16,14 +16,14 @@ public class MHUIRankListWeekView : MHGameObject
 	/// </summary>
 	public void init(List<com.cysato.game.balala3d.protoc.RankInfo> _weekRankInfoList)
 	{
-		int tempCount = _weekRankInfoList.Count;
-		int tempItemListCount = mRankListItems.Count;
-		if (tempItemListCount > 0)
+		int entryCount = _weekRankInfoList.Count;
+		int rowCount = mRankListItems.Count;
+		if (rowCount > 0)
 		{
 			// Same count: only a refresh, with no scroll recalculation.
-			if (tempCount == tempItemListCount)
+			if (entryCount == rowCount)
 			{
-				for (int i = 0; i < tempCount; i ++)
+				for (int i = 0; i < entryCount; i ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _weekRankInfoList[i].name);
@@ -35,10 +35,10 @@ public class MHUIRankListWeekView : MHGameObject
 					mRankListItems[i].refresh();
 				}
 			}
-			else if(tempCount > tempItemListCount)
+			else if(entryCount > rowCount)
 			{
 				// The existing rows are refreshed, and the new rows beyond them are created and filled.
-				for (int j = 0; j < tempItemListCount; j ++)
+				for (int j = 0; j < rowCount; j ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _weekRankInfoList[j].name);
@@ -49,7 +49,7 @@ public class MHUIRankListWeekView : MHGameObject
 					mRankListItems[j].mRankNode = new UIInfo.RankNode(rankItem);
 					mRankListItems[j].refresh();
 				}
-				for (int k = tempItemListCount; k < tempCount; k ++)
+				for (int k = rowCount; k < entryCount; k ++)
 				{
 					MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);
 					tempItem.name = k + "_rankItem";
@@ -67,7 +67,7 @@ public class MHUIRankListWeekView : MHGameObject
 			}
 			else
 			{
-				for (int j = 0; j < tempCount; j ++)
+				for (int j = 0; j < entryCount; j ++)
 				{
 					Hashtable rankItem = new Hashtable();
 					rankItem.Add("name", _weekRankInfoList[j].name);
@@ -79,7 +79,7 @@ public class MHUIRankListWeekView : MHGameObject
 					mRankListItems[j].refresh();
 				}
 				// Trims from the last index downward so RemoveAt keeps the earlier indexes valid.
-				for (int l = tempItemListCount - 1; l >= tempCount; l --)
+				for (int l = rowCount - 1; l >= entryCount; l --)
 				{
 					Destroy(mGrid.FindChild(mRankListItems[l].gameObject.name).gameObject);
 					mRankListItems.RemoveAt(l);
@@ -90,7 +90,7 @@ public class MHUIRankListWeekView : MHGameObject
 		else
 		{
 			// First fill; the scroll view is disabled when there are no entries.
-			for (int i = 0; i < tempCount; i ++)
+			for (int i = 0; i < entryCount; i ++)
 			{
 				MHUIRankListItem tempItem = MHWidget.addChild<MHUIRankListItem>(mGrid.gameObject);
 				tempItem.name = i + "_rankItem";
@@ -104,7 +104,7 @@ public class MHUIRankListWeekView : MHGameObject
 				tempItem.init();
 				mRankListItems.Add(tempItem);
 			}
-			if (tempCount > 0)
+			if (entryCount > 0)
 			{
 				mCenterScrollView.enabled = true;
 				mCenterScrollView.RefreshCenterScrollView();
