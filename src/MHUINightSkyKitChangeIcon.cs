@@ -13,38 +13,38 @@ public class MHUINightSkyKitChangeIcon : MHGameObject
 	/// </summary>
 	public void init ()
 	{
-		int num = 0;
+		int slot = 0;
 		foreach ( DictionaryEntry de in PlayerInfoData.getInstance.mPlayerInfoNode.characterInfo ) {
 			UIInfo.HadCharacterInfoNode node = new UIInfo.HadCharacterInfoNode ( de.Value as Hashtable );			
 			if ( node.isHad.Equals ( "1" ) ) {
 				// BindingId "0" means the wing set is bound to no character, so no slot is marked
 				// selected.
-				if ( !( mPlayerWingsNode ).BindingId.Equals ( "0" ) ) {
-					if ( ( mPlayerWingsNode ).BindingId.Equals ( de.Key.ToString () ) ) {
-						NGUITools.SetActive ( mList [ num ].gameObject, true );
-						mList [ num ].mIsSelect = true;
-						mList [ num ].mCharacterId = de.Key.ToString ();
-						mList [ num ].mWingId = ( mPlayerWingsNode ).Id;
-						mList [ num ].init ();
+				if ( !mPlayerWingsNode.BindingId.Equals ( "0" ) ) {
+					if ( mPlayerWingsNode.BindingId.Equals ( de.Key.ToString () ) ) {
+						NGUITools.SetActive ( mList [ slot ].gameObject, true );
+						mList [ slot ].mIsSelect = true;
+						mList [ slot ].mCharacterId = de.Key.ToString ();
+						mList [ slot ].mWingId = mPlayerWingsNode.Id;
+						mList [ slot ].init ();
 					} else {
-						NGUITools.SetActive ( mList [ num ].gameObject, true );
-						mList [ num ].mIsSelect = false;
-						mList [ num ].mCharacterId = de.Key.ToString ();
-						mList [ num ].mWingId = ( mPlayerWingsNode ).Id;
-						mList [ num ].init ();
+						NGUITools.SetActive ( mList [ slot ].gameObject, true );
+						mList [ slot ].mIsSelect = false;
+						mList [ slot ].mCharacterId = de.Key.ToString ();
+						mList [ slot ].mWingId = mPlayerWingsNode.Id;
+						mList [ slot ].init ();
 					}
 				} else {
-					NGUITools.SetActive ( mList [ num ].gameObject, true );
-					mList [ num ].mIsSelect = false;
-					mList [ num ].mCharacterId = de.Key.ToString ();
-					mList [ num ].mWingId = ( mPlayerWingsNode ).Id;
-					mList [ num ].init ();
+					NGUITools.SetActive ( mList [ slot ].gameObject, true );
+					mList [ slot ].mIsSelect = false;
+					mList [ slot ].mCharacterId = de.Key.ToString ();
+					mList [ slot ].mWingId = mPlayerWingsNode.Id;
+					mList [ slot ].init ();
 				}
-				num++;
+				slot++;
 			}
 		}
 		
-		for ( int index = num; index < mList.Count; index++ ) {
+		for ( int index = slot; index < mList.Count; index++ ) {
 			NGUITools.SetActive ( mList [ index ].gameObject, false );
 		}
 	}
