@@ -44,7 +44,7 @@ public class MHUINightSkyKitIconItem : MHGameObject
 			// unbound first.
 			foreach ( DictionaryEntry de in PlayerInfoData.getInstance.mPlayerInfoNode.wings ) {
 				UIInfo.PlayerWingsNode node = new UIInfo.PlayerWingsNode ( de.Value as Hashtable );	
-				if ( ( node ).BindingId.Equals ( mCharacterId ) ) {
+				if ( node.BindingId.Equals ( mCharacterId ) ) {
 					( PlayerInfoData.getInstance.mPlayerInfoNode.wings [ node.Id ] as Hashtable ) [ "BindingId" ] = "0";
 				}
 			}
@@ -79,11 +79,8 @@ public class MHUINightSkyKitIconItem : MHGameObject
 				// in the table adds no model.
 				for ( int i = 0; i < UIDataControl.getInstance.mNightSkyKitArray.Count; i++ ) {
 					UIInfo.NightSkyKitNode nightSkyKitNode = new UIInfo.NightSkyKitNode ( UIDataControl.getInstance.mNightSkyKitArray [ i ] as Hashtable );
-					if ( ( nightSkyKitNode ).Id.Equals ( mWingId ) ) {
-						string prefabPath = string.Empty;
-						prefabPath = ( nightSkyKitNode ).sourceName;
-						
-						GameObject obj = MHWidget.Instantiate ( MHConstant.mWINGS_PREFAB_PATH + prefabPath );
+					if ( nightSkyKitNode.Id.Equals ( mWingId ) ) {
+						GameObject obj = MHWidget.Instantiate ( MHConstant.mWINGS_PREFAB_PATH + nightSkyKitNode.sourceName );
 						MHWidget.addChildWithPrefab ( GamePlayer.SharedInstance.mIdlePlayer.mWingRoot, obj );
 					}
 				}		
