@@ -31,11 +31,11 @@ public class MHUISwfLoad : LWFObject
     }
 
     //加载swf动画
-    public void loadSwf(string _str1, string str2)
+    public void loadSwf(string _path, string _folder)
     {
-        // _str1 is the asset path and str2 is its folder, following the same pattern as the named
+        // _path is the asset path and _folder is its folder, following the same pattern as the named
         // loaders.
-        Load(_str1, str2, string.Empty, 0F, 1F, 0, null, null, true, false, null, null, null, null, null, null);
+        Load(_path, _folder, string.Empty, 0F, 1F, 0, null, null, true, false, null, null, null, null, null, null);
     }
 
     public void loadQiandao()
