@@ -139,16 +139,16 @@ public class MHUIUsePropView : MHGameObject {
 		}
 	}
 	
-	public void setProgress(float _fillAmount){
+	public void setProgress(float _timeLeft){
 		// A zero or negative time closes the panel; this also runs every frame after expiry until
 		// the view is disabled.
-		if(_fillAmount <= 0){
+		if(_timeLeft <= 0){
 			MHUIManager.mSharedInstance.showUsePropView(false);
 			return;
 		}
 		if(mFillSp == null){
 			return;
 		}
-		mFillSp.sliderValue = _fillAmount / 3;
+		mFillSp.sliderValue = _timeLeft / 3;
 	}
 }
