@@ -20,15 +20,15 @@ public class MHUIRunActivityView : MHGameObject {
 	
 	public void init() {
 		int count = PlayerInfoData.getInstance.mPlayerInfoNode.everydayTask.Count;
-		int num = 0;
+		int finishedCount = 0;
 		for (int i=0;i<count;i++) {
 			UIInfo.PlayerInfoEveryDayTaskNode playerInfoEveryDayTaskNode = new UIInfo.PlayerInfoEveryDayTaskNode(PlayerInfoData.getInstance.mPlayerInfoNode.everydayTask[i] as Hashtable);
 			if (!playerInfoEveryDayTaskNode.isFinish.Equals("0")) {
-				num++;
+				finishedCount++;
 			}
 		}
 		
-		TaskControl.getInstance.updateTask(TaskInfo.Category.Activity,"42",num);
+		TaskControl.getInstance.updateTask(TaskInfo.Category.Activity,"42",finishedCount);
 	}
 	
 	public void showRunList() {
