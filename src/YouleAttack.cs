@@ -10,16 +10,16 @@ public class YouleAttack : MonoBehaviour {
 		{
 		    if(other.gameObject!=null)
 		    {
-			    Obstacle _temp = GamePlayer.SharedInstance.mInCameraNearestObstacle;
+			    Obstacle nearest = GamePlayer.SharedInstance.mInCameraNearestObstacle;
 			
 			    // Only the nearest obstacle's box collider counts as a hit.
-			    if(_temp != null && other == _temp.mBoxCollider)
+			    if(nearest != null && other == nearest.mBoxCollider)
 			    {
 				    if(mYouleAttackEffect != null)
 				    {
 				       mYouleAttackEffect.play();
 				    }
-				    _temp.onAttacked();
+				    nearest.onAttacked();
 			    }
 		    }
 		    // Cleared on any trigger entry, hit or miss, so each attack resolves against one
