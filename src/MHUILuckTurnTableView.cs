@@ -347,49 +347,49 @@ public class MHUILuckTurnTableView : MHGameObject
         int count = _ids.Count;
         for(int i=0;i<count;i++)
         {
-            UIInfo.LuckTurntableNode luckTurntableNode = new UIInfo.LuckTurntableNode((UIDataControl.getInstance as UIDataControl).mLuckTurntableTable[_ids[i]] as Hashtable);
+            UIInfo.LuckTurntableNode luckTurntableNode = new UIInfo.LuckTurntableNode(UIDataControl.getInstance.mLuckTurntableTable[_ids[i]] as Hashtable);
             switch (luckTurntableNode.Type)
             {
                 case "补签卡":
-                    ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.signCardCount = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.signCardCount) + int.Parse(luckTurntableNode.Number));
+                    PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount) + int.Parse(luckTurntableNode.Number));
                     break;
                 case "金币":
-                    ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold) + int.Parse(luckTurntableNode.Number));
-                    mGoldLab.text = ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold;
+                    PlayerInfoData.getInstance.mPlayerInfoNode.gold = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gold) + int.Parse(luckTurntableNode.Number));
+                    mGoldLab.text = PlayerInfoData.getInstance.mPlayerInfoNode.gold;
                     break;
                 case "随机起始道具":
                     int index = UnityEngine.Random.Range(0, 3);
                     if (index == 0)
                     {
-                        int yaoShui = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString());
-                        (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = "" + (yaoShui + int.Parse(luckTurntableNode.Number));
+                        int yaoShui = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString());
+                        (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = "" + (yaoShui + int.Parse(luckTurntableNode.Number));
                     }
                     else if (index == 1)
                     {
-                        int luoPan = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1001"] as Hashtable)["Number"].ToString());
-                        (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = "" + (luoPan + int.Parse(luckTurntableNode.Number));  
+                        int luoPan = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"].ToString());
+                        (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = "" + (luoPan + int.Parse(luckTurntableNode.Number));  
                     }
                     else
                     {
-                        int yaoSha = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1002"] as Hashtable)["Number"].ToString());
-                        (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = "" + (yaoSha + int.Parse(luckTurntableNode.Number));   
+                        int yaoSha = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"].ToString());
+                        (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = "" + (yaoSha + int.Parse(luckTurntableNode.Number));   
                     }
                     break;
                 case "复活币":
-                    ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.resurrectionCoin = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.resurrectionCoin) + int.Parse(luckTurntableNode.Number));
+                    PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin) + int.Parse(luckTurntableNode.Number));
                     break;
 
                 case "天使碎片":
-                    ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.angelWings = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.angelWings) + int.Parse(luckTurntableNode.Number));
+                    PlayerInfoData.getInstance.mPlayerInfoNode.angelWings = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.angelWings) + int.Parse(luckTurntableNode.Number));
                     break;
                 case "恶魔碎片":
-                    ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.devilWings = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.devilWings) + int.Parse(luckTurntableNode.Number));
+                    PlayerInfoData.getInstance.mPlayerInfoNode.devilWings = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.devilWings) + int.Parse(luckTurntableNode.Number));
                     break;
                 default:
                     break;
             }
         }
-        ((PlayerInfoData.getInstance) as PlayerInfoData).savePlayerInfo();
+        PlayerInfoData.getInstance.savePlayerInfo();
         MHUIManager.mSharedInstance.showLuckdrawDialog(true);
         MHUIManager.mSharedInstance.mLuckdrawDialog.init(_ids);
     }
@@ -400,47 +400,47 @@ public class MHUILuckTurnTableView : MHGameObject
     /// </summary>
     public void getReword()
     {
-        UIInfo.LuckTurntableNode luckTurntableNode = new UIInfo.LuckTurntableNode((UIDataControl.getInstance as UIDataControl).mLuckTurntableTable[mRewardId] as Hashtable);
+        UIInfo.LuckTurntableNode luckTurntableNode = new UIInfo.LuckTurntableNode(UIDataControl.getInstance.mLuckTurntableTable[mRewardId] as Hashtable);
         switch (luckTurntableNode.Type)
         {
             case "补签卡":
-                ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.signCardCount = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.signCardCount) + int.Parse(luckTurntableNode.Number));
+                PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.signCardCount) + int.Parse(luckTurntableNode.Number));
                 break;
             case "金币":
-                ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold) + int.Parse(luckTurntableNode.Number));
-                mGoldLab.text = ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.gold;
+                PlayerInfoData.getInstance.mPlayerInfoNode.gold = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.gold) + int.Parse(luckTurntableNode.Number));
+                mGoldLab.text = PlayerInfoData.getInstance.mPlayerInfoNode.gold;
                 break;
             case "随机起始道具":
                 int index = UnityEngine.Random.Range(0, 3);
                 if (index == 0)
                 {
-                    int yaoShui = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString());
-                    (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = "" + (yaoShui + int.Parse(luckTurntableNode.Number));
+                    int yaoShui = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"].ToString());
+                    (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1000"] as Hashtable)["Number"] = "" + (yaoShui + int.Parse(luckTurntableNode.Number));
                 }
                 else if (index == 1)
                 {
-                    int luoPan = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1001"] as Hashtable)["Number"].ToString());
-                    (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = "" + (luoPan + int.Parse(luckTurntableNode.Number));   
+                    int luoPan = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"].ToString());
+                    (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1001"] as Hashtable)["Number"] = "" + (luoPan + int.Parse(luckTurntableNode.Number));   
                 }
                 else
                 {
-                    int yaoSha = int.Parse((((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1002"] as Hashtable)["Number"].ToString());
-                    (((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = "" + (yaoSha + int.Parse(luckTurntableNode.Number));   
+                    int yaoSha = int.Parse((PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"].ToString());
+                    (PlayerInfoData.getInstance.mPlayerInfoNode.prop["1002"] as Hashtable)["Number"] = "" + (yaoSha + int.Parse(luckTurntableNode.Number));   
                 }
                 break;
             case "复活币":
-                ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.resurrectionCoin = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.resurrectionCoin) + int.Parse(luckTurntableNode.Number));
+                PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.resurrectionCoin) + int.Parse(luckTurntableNode.Number));
                 break;
             case "天使碎片":
-                ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.angelWings = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.angelWings) + int.Parse(luckTurntableNode.Number));
+                PlayerInfoData.getInstance.mPlayerInfoNode.angelWings = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.angelWings) + int.Parse(luckTurntableNode.Number));
                 break;
             case "恶魔碎片":
-                ((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.devilWings = "" + (int.Parse(((PlayerInfoData.getInstance) as PlayerInfoData).mPlayerInfoNode.devilWings) + int.Parse(luckTurntableNode.Number));
+                PlayerInfoData.getInstance.mPlayerInfoNode.devilWings = "" + (int.Parse(PlayerInfoData.getInstance.mPlayerInfoNode.devilWings) + int.Parse(luckTurntableNode.Number));
                 break;
             default:
                 break;
         }
-        ((PlayerInfoData.getInstance) as PlayerInfoData).savePlayerInfo();
+        PlayerInfoData.getInstance.savePlayerInfo();
         MHUIManager.mSharedInstance.showRewardsTips("[FFFF00]恭喜获得[00ff00]" + luckTurntableNode.Type + "*" + luckTurntableNode.Number + "[FFFF00]!", true, 320.0f);
         MHAnimate.moveTo(MHUIManager.mSharedInstance.mRewardsTips.gameObject, null, string.Empty, new Vector3(0, -10, -20), new Vector3(0, 10, -20), 2f);
 
